@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+using VoxelBusters.Utility;
+
+/// <summary>
+/// Test helper: pressing T or Y reports random progress for two theme achievements.
+/// </summary>
+public class AchievementTester : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		if (Input.GetKeyUp(KeyCode.T))
+		{
+			this.ReportProgressWithGlobalID("theme_2_unlocked");
+		}
+
+		if (Input.GetKeyUp(KeyCode.Y))
+		{
+			this.ReportProgressWithGlobalID("theme_3_unlocked");
+		}
+	}
+
+	private void ReportProgressWithGlobalID(string _achievementGID)
+	{
+		int aSteps = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
+		// Integer Range excludes its max, so num runs 0 to aSteps inclusive; with 4 steps the
+		// progress is 0, 25, 50, 75 or 100 percent.
+		int num = UnityEngine.Random.Range(0, aSteps + 1);
+		double _progress = (double)num / (double)aSteps * 100.0;
+		// The callback logs the outcome; success also logs the percentage sent.
+		NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, _progress, delegate(bool _status, string _error)
+		{
+			if (Convert.ToBoolean(_status))
+			{
+				this.AddNewResult(string.Format("Request to report progress of achievement with GID= {0} finished successfully.", _achievementGID));
+				this.AppendResult(string.Format("Percentage completed= {0}.", _progress));
+			}
+			else
+			{
+				this.AddNewResult(string.Format("Request to report progress of achievement with GID= {0} failed.", _achievementGID));
+				this.AppendResult(string.Format("Error= {0}.", _error.GetPrintableString()));
+			}
+		});
+	}
+
+	private void AddNewResult(string s)
+	{
+		Debug.Log(s);
+	}
+
+	private void AppendResult(string s)
+	{
+		Debug.Log(s);
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+/// <summary>
+/// This class has no members, so attaching it adds no behaviour of its own.
+/// </summary>
+public class IK_Driver_Patch : MonoBehaviour
+{
+
+
+   
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class LightManager : MonoBehaviour {
+	
+	
+	void Start () 
+	{
+
+		// Other themes, including the default 0, keep the light's scene intensity.
+		int a = PlayerPrefs.GetInt ("load_theme",0);
+
+		if (a == 1) 
+		{
+			transform.GetComponent<Light>().intensity = 0.5f;
+		}
+		if (a == 2) 
+		{
+			transform.GetComponent<Light>().intensity = 0.52f;
+		}
+		if (a == 90) 
+		{
+			transform.GetComponent<Light>().intensity = 0.59f;
+		}
+	}
+	
+
+	void Update () 
+	{
+	}
+}

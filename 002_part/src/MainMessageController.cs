@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+public class MainMessageController : MonoBehaviour
+{
+	public UILabel label;
+
+	public GameObject container;
+
+	public void show(string s)
+	{
+		// Pipes display as commas, so "a|b" shows as "a,b".
+		s = s.Replace("|", ",");
+		this.container.SetActive(true);
+		this.label.text = s;
+	}
+
+	public void hide()
+	{
+		this.container.SetActive(false);
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the back button disabled for a countdown each time the panel is enabled.
+/// </summary>
+public class ThemeUnlockTipsContainerBackButton : MonoBehaviour {
+
+    /// <summary>
+    /// Decremented in place and never reset here. The button is enabled only when the count lands
+    /// exactly on 0.
+    /// </summary>
+    public int second = 5;
+
+    private int seconds = 60;
+
+    public UILabel label;
+    public UILabel label2;
+	public  BoxCollider bc;
+    public  UIButton bt;
+    public AnimatedAlpha aa;
+
+    void OnEnable() {
+        bt.SetState(UIButtonColor.State.Disabled,true);
+        InvokeRepeating("Countdown",1f,1f);
+        label.text = second.ToString();
+    }
+
+    void Countdown() {
+        second--;
+
+        if(second == 0) {
+            CancelInvoke("Countdown");
+           	bc.enabled = true;
+            label.transform.gameObject.SetActive(false);
+            bt.SetState(UIButtonColor.State.Normal,true);
+            aa.alpha = 1;
+            aa.enabled = true;
+        }
+        label.text = second.ToString();
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+public class UpdateDateNote : MonoBehaviour
+{
+	public UILabel label;
+
+	public GameObject curtain;
+
+	private void Start()
+	{
+		// Runs Test once, two seconds after Start; nothing shows if update_note is false then.
+		base.Invoke("Test", 2f);
+	}
+
+	private void Test()
+	{
+		if (StaticManager.update_note)
+		{
+			this.label.transform.gameObject.SetActive(true);
+			this.curtain.SetActive(true);
+			// Double quotes become spaces, so "x" turns into " x ".
+			string text = StaticManager.update_date.ToString().Replace('"', ' ');
+			this.label.text = Localization.Format("key_update_date", new object[]
+			{
+				text
+			});
+		}
+	}
+}
