@@ -14,7 +14,7 @@ public static class LevelLoader
     public static VO_Levels levelsContainer;
     public static string levelsFilename = Application.dataPath + "/../LevelList_0.xml";
     public static GameManager gmanager;
-    private static CarStyleManager cs;
+    private static CarStyleManager_new cs;
 
     /// <summary>
     /// Highest zero-based level index of a theme, e.g. a theme with 20 levels gives 19; unknown

@@ -88,7 +88,7 @@ public class LevelTesterController : MonoBehaviour {
 	IEnumerator LevelLoad()
 	{
 		
-		AsyncOperation async =	Application.LoadLevelAsync("level_loader_0");
+		UnityEngine.AsyncOperation async =	Application.LoadLevelAsync("level_loader_0");
 		yield return async;
 		Debug.Log("Loading complete");
 	}

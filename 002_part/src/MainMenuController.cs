@@ -100,7 +100,7 @@ public class MainMenuController : GameBaseController {
 	private bool levels_filled = false;
 	public GameObject c;
 	private bool soundSet;
-	public CarStyleManager csm;
+	public CarStyleManager_new csm;
 	private AndroidJavaObject toastExample;
 	private AndroidJavaObject activityContext;
 	public GameObject SenseContainer;
