@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -14,28 +17,58 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
+	protected readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+		Console.SetOut(output);
 		Restart();
 	}
+
+	/// <summary>Starts the game as the host does: scene "splash", then the player loop.</summary>
+	protected void StartGame()
+	{
+		Scenes.RegisterAll();
+		EngineHost.LoadScene("splash");
+		EngineHost.RunFrames(5);
+	}
+
+	/// <summary>Host commands, as a user types them.</summary>
+	protected static void Run(params string[] lines)
+	{
+		foreach (string line in lines) Shell.Execute(line);
+	}
+
+	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+	/// <summary>The start values of the game's and the host's static fields, read before any test runs.</summary>
+	static readonly List<(FieldInfo field, object value)> startValues = ReadStartValues();
+
+	static List<(FieldInfo, object)> ReadStartValues()
+	{
+		var values = new List<(FieldInfo, object)>();
+		foreach (Type t in typeof(StaticManager).Assembly.GetTypes().Concat(typeof(Shell).Assembly.GetTypes()))
+			if (!t.IsGenericTypeDefinition)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) values.Add((f, Copy(f.GetValue(null))));
+		return values;
+	}
+
+	static object Copy(object v) => v is Array a ? a.Clone() : v is ICollection && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), v) : v;
 
 	/// <summary>A new start of the program on the same saved data.</summary>
 	protected void Restart()
 	{
 		EngineHost.Reset();
-		foreach (Type t in typeof(StaticManager).Assembly.GetTypes())
-		{
-			if (t.IsGenericTypeDefinition) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
-		}
+		foreach (var (field, value) in startValues) field.SetValue(null, Copy(value));
 	}
 
 	public void Dispose()
 	{
 		EngineHost.Reset();
+		Console.SetOut(console);
 		try { Directory.Delete(dataPath, true); } catch (IOException) { }
 	}
 }

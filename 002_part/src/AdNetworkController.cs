@@ -13,7 +13,7 @@ using UnityEngine.Advertisements;
 public class AdNetworkController : MonoBehaviour
 {    
     private InterstitialAd admob_interstitial;
-    private BannerView admob_bannerView;
+    public BannerView admob_bannerView;
     //url params 
     public string _market = "gplay";
 
@@ -248,7 +248,8 @@ public class AdNetworkController : MonoBehaviour
     {
         if (bannerAd)
         {
-            if (banner_ad_type.Equals("admob"))
+            // GameManager puts the level's banner here; below the fourth level there is none.
+            if (banner_ad_type.Equals("admob") && admob_bannerView != null)
             {
                 admob_bannerView.Destroy();
             }

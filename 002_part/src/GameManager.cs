@@ -657,9 +657,9 @@ public class GameManager : MonoBehaviour {
 		// The banner shows only from load_level 3 (the fourth level) onward, and only for admob.
 		if (PlayerPrefs.GetInt ("load_level", 0) > 2) {
 			if (ads.bannerAd && ads.banner_ad_type.Equals ("admob")) {
-				admob_bannerView = new GoogleMobileAds.Api.BannerView (ads.param_admob_banner_id, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Top);
-				admob_bannerView.OnAdLoaded += this.HandleAdLoaded;
-				admob_bannerView.LoadAd (ads.CreateAdRequest ());
+				ads.admob_bannerView = new GoogleMobileAds.Api.BannerView (ads.param_admob_banner_id, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Top);
+				ads.admob_bannerView.OnAdLoaded += this.HandleAdLoaded;
+				ads.admob_bannerView.LoadAd (ads.CreateAdRequest ());
 			}
 		}
 	}
