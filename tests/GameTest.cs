@@ -41,6 +41,25 @@ public abstract class GameTest : IDisposable
 		foreach (string line in lines) Shell.Execute(line);
 	}
 
+	/// <summary>The menu after the first-run quality choice.</summary>
+	protected void StartToMenu()
+	{
+		StartGame();
+		Run("click button_quality_hi", "click button_next", "frames 100");
+	}
+
+	/// <summary>From the menu, a level as its level button opens it (the level unlocked), past the countdown.</summary>
+	protected void OpenLevel(int theme, int level)
+	{
+		StartToMenu();
+		PlayerPrefs.SetInt(theme + "_" + level, 1);
+		PlayerPrefs.SetInt("load_theme", theme);
+		PlayerPrefs.SetInt("load_level", level);
+		Run("load Scenes/" + theme + "/" + theme + "_" + level, "seconds 5");
+	}
+
+	protected static bool Active(string name) => GameObject.Find(name) != null;
+
 	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
 	/// <summary>The start values of the game's and the host's static fields, read before any test runs.</summary>

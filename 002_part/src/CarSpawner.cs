@@ -59,9 +59,8 @@ public class CarSpawner : MonoBehaviour {
 			carPrefabName = "game_truck_bonus";
 		}
 
-		// The spawn uses the spawner's local position. Quaternion components are passed as Euler
-		// angles, which yields near-zero rotation.
-		GameObject car = Instantiate (Resources.Load(carPrefabName, typeof(GameObject)),new Vector3 (transform.localPosition.x,transform.localPosition.y,transform.localPosition.z),Quaternion.Euler (transform.localRotation.x,transform.localRotation.y,transform.localRotation.z), transform.parent) as GameObject;
+		// The spawn uses the spawner's local position and rotation.
+		GameObject car = Instantiate (Resources.Load(carPrefabName, typeof(GameObject)),new Vector3 (transform.localPosition.x,transform.localPosition.y,transform.localPosition.z),transform.localRotation, transform.parent) as GameObject;
 		car.transform.parent = this.transform.parent;
 		// Position is reset afterwards, in world space, using the local coordinates.
 		car.transform.position = new Vector3 (transform.localPosition.x,transform.localPosition.y,transform.localPosition.z);

@@ -3,18 +3,18 @@ using UnityEngine;
 public class FinishObject : MonoBehaviour
 {
     /// <summary>
-    /// Pauses the editor on any trigger entry and logs the other object's name.
+    /// Pauses the editor on any trigger entry and logs the other object's name. A collider of the
+    /// car (tag "Car") wins the level while the game manager still takes collisions.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         Debug.Break();
         Debug.Log(other.transform.name);
-    }
-
-    private void OnTriggerEnter(Collision collision)
-    {
-        Debug.Break();
-        Debug.Log(collision.transform.name);
+        GameManager gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+        if (other.transform.tag == "Car" && gm.colider_control)
+        {
+            gm.LevelSuccess();
+        }
     }
 
     // Start is called before the first frame update

@@ -170,7 +170,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void cameraSetColor(int c)
 	{
-		if (Application.loadedLevel.ToString().StartsWith("level_loader"))
+		if (Application.loadedLevelName.StartsWith("level_loader"))
 		{
 			camera_1_label.fontStyle = FontStyle.Normal;
 			camera_2_label.fontStyle = FontStyle.Normal;
@@ -505,7 +505,7 @@ public class GameManager : MonoBehaviour {
 
 	void LevelFailSeq(){
 		colider_control = false;
-		if (!LevelTesterStatic.testermode) {
+		if (!StaticManager.levelTesterMode) {
 			passive_car_controller ();
 		}
 		int c = PlayerPrefs.GetInt("game_play_count",0);
@@ -520,7 +520,7 @@ public class GameManager : MonoBehaviour {
 			if (ads.intersitial_show_type.Equals ("before")) {
 				ads.showIntersitial ();
 			}
-			if (!LevelTesterStatic.testermode) {
+			if (!StaticManager.levelTesterMode) {
 				Invoke ("_LevelFail", ui_time);
 			}
 		}

@@ -60,6 +60,31 @@ public class GameUIManager : MonoBehaviour {
 		skip_label.text = PlayerPrefs.GetInt("sright", 0).ToString();
 	}
 
+	// The success page's "next": LevelLoader moves load_theme and load_level on, then the level
+	// loads as MainMenuLevelButton loads it. After the last theme LoadNextLevel loads the menu
+	// itself and leaves both as they were.
+	public void next()
+	{
+		int theme = PlayerPrefs.GetInt("load_theme", 0);
+		int level = PlayerPrefs.GetInt("load_level", 0);
+		LevelLoader.LoadNextLevel();
+		if (theme != PlayerPrefs.GetInt("load_theme", 0) || level != PlayerPrefs.GetInt("load_level", 0))
+		{
+			theme = PlayerPrefs.GetInt("load_theme", 0);
+			Application.LoadLevelAsync("Scenes/" + theme + "/" + theme + "_" + PlayerPrefs.GetInt("load_level", 0));
+		}
+	}
+
+	// The HUD's "skip": spends a skip right and goes on as next does; with none it does not skip.
+	public void skip()
+	{
+		if (PlayerPrefs.GetInt("sright", 0) > 0)
+		{
+			LevelLoader.DecreaseSkip();
+			next();
+		}
+	}
+
 	public void hideUIObjects()
 	{
 		foreach (GameObject g in ui_objects)

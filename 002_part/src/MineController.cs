@@ -37,16 +37,16 @@ public class MineController : MonoBehaviour
 		{
 			return;
 		}
-		// Fires on the truck body by exact name, or on any collider whose name contains "Wheel".
-		// The lookups below need an object named "game_truck_hatchback".
-		if (collision.collider.transform.name.ToString().Equals("game_truck_hatchback") || collision.collider.transform.name.ToString().Contains("Wheel"))
+		// Fires on the car that hit it (named after its prefab, "game_truck..."), or on any
+		// collider whose name contains "Wheel".
+		if (collision.transform.name.ToString().StartsWith("game_truck") || collision.collider.transform.name.ToString().Contains("Wheel"))
 		{
 			this.activate = true;
 			Debug.Log("bom");
 			this.effect.SetActive(true);
 			// A force of 300000 within radius 30, with upward modifier 30.
-			GameObject.Find("game_truck_hatchback").GetComponent<Rigidbody>().AddExplosionForce(300000f, base.transform.position, 30f, 30f);
-			GameObject.Find("game_truck_hatchback").transform.gameObject.SendMessage("CompareCarFail", base.transform);
+			collision.transform.GetComponent<Rigidbody>().AddExplosionForce(300000f, base.transform.position, 30f, 30f);
+			collision.transform.gameObject.SendMessage("CompareCarFail", base.transform);
 		}
 	}
 }

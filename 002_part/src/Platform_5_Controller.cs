@@ -88,12 +88,10 @@ public class Platform_5_Controller : MonoBehaviour
         // from 0.
         if(start_type == 0)
         {
-        // localRotation.x and .y here are quaternion components, not Euler angles, passed as
-        // degrees.
-        direk.transform.localRotation = Quaternion.Euler(direk.transform.localRotation.x, direk.transform.localRotation.y, -75);
+        direk.transform.localRotation = Quaternion.Euler(direk.transform.localEulerAngles.x, direk.transform.localEulerAngles.y, -75);
         seq_1();
         }else{
-        direk.transform.localRotation = Quaternion.Euler(direk.transform.localRotation.x, direk.transform.localRotation.y, 0);
+        direk.transform.localRotation = Quaternion.Euler(direk.transform.localEulerAngles.x, direk.transform.localEulerAngles.y, 0);
         seq_2();
         }
     }

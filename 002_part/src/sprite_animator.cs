@@ -18,6 +18,7 @@ public class sprite_animator : MonoBehaviour
     public void StartAnimation(float sec, float clear)
     {
         transform.GetComponent<SpriteRenderer>().enabled = true;
+        sprite_index = 0;
         wait_clear = clear;
         wait = sec/(sprites.Count * 1.5f);
         Invoke("changeSprite", wait);
@@ -35,8 +36,7 @@ public class sprite_animator : MonoBehaviour
             Invoke("changeSprite", wait);
         }else
         {
-            // After the last frame the object is disabled after clear seconds; sprite_index is
-            // never reset, so a second start will overrun.
+            // After the last frame the object is disabled after clear seconds.
             Invoke("wait_and_clear", wait_clear);
         }
     }
