@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Base for menu controllers: each show or hide method sets panel g active or inactive, then calls
-/// the method named ff on this same component.
+/// Base for menu controllers: each show or hide method sets panel g active or inactive, records the
+/// state c as GameBaseController2 does, then calls the method named ff on this same component.
 /// </summary>
 public class GameBaseController : MonoBehaviour
 {
@@ -35,6 +35,7 @@ public class GameBaseController : MonoBehaviour
     public void LeftSideShow(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(true);
+        menuState = c;
         
         // Invoke looks ff up by name at run time, so renaming that method breaks this call without
         // a compile error. A zero delay schedules the call instead of running it inline.
@@ -44,6 +45,7 @@ public class GameBaseController : MonoBehaviour
     public void RightSideShow(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(true);
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -51,6 +53,7 @@ public class GameBaseController : MonoBehaviour
     public void RightSideHide(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(false);
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -59,6 +62,7 @@ public class GameBaseController : MonoBehaviour
     {
 
         g.transform.gameObject.SetActive(false);
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -66,6 +70,7 @@ public class GameBaseController : MonoBehaviour
     public void TopSideHide(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(false);
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -73,6 +78,7 @@ public class GameBaseController : MonoBehaviour
     public void BottomSideHide(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(false);
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -80,6 +86,8 @@ public class GameBaseController : MonoBehaviour
     public void BottomSideShow(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(true);
+        lastBottomObject = g;
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -87,6 +95,9 @@ public class GameBaseController : MonoBehaviour
     public void TopSideShow(GameObject g, string ff, E_menuState c)
     {
         g.transform.gameObject.SetActive(true);
+        lastBottomObject = g;
+        lastTopObject = g;
+        menuState = c;
         
         Invoke(ff, 0);
     }
@@ -97,8 +108,9 @@ public class GameBaseController : MonoBehaviour
 
     public void BottomSideHide(GameObject g, string ff, int c)
     {
-        // Behaves the same as the E_menuState overload.
+        // Records c in bottom_menu_state, not menuState.
         g.transform.gameObject.SetActive(false);
+        bottom_menu_state = c;
         
         Invoke(ff, 0);
     }
@@ -106,6 +118,8 @@ public class GameBaseController : MonoBehaviour
     public void BottomSideShow(GameObject g, string ff, int c)
     {
         g.transform.gameObject.SetActive(true);
+        lastBottomObject = g;
+        bottom_menu_state = c;
         
         Invoke(ff, 0);
     }

@@ -1623,6 +1623,8 @@ public class MainMenuController : GameBaseController {
 					int next_theme = currentTheme + 1;
 					PlayerPrefs.SetInt("load_theme", next_theme);
 					PlayerPrefs.SetInt("load_level", 0);
+					currentTheme = next_theme;
+					newLevel = 0;
 				}
 				else
 				{
