@@ -304,7 +304,7 @@ public class CloudManager : MonoBehaviour
     /// </summary>
     Dictionary<string,string> predefined_pref_variables = new Dictionary<string,string>
     {
-        {"car_control","int"},
+        {"car_control","string"},
         {"top_decal","int"},
         {"use_color","int"},
         {"use_decal","int"},
@@ -347,7 +347,7 @@ public class CloudManager : MonoBehaviour
         {"use_color_1","int"},
 
         {"init_count","int"},
-        {"lang","float"},
+        {"lang","string"},
         {"Language","float"},
         {"fast_mode","int"},
         {"set","int"},

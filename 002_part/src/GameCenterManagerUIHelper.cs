@@ -250,6 +250,7 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
         this.UpdateStatuses();
     }
     public void FirstAnswerYes() {
+        PlayerPrefs.SetInt("cloud_status", 1);
         CloudManager.Instance.CloudSet();
         CloudManager.Instance.UpdateLocalUpdate();
         // Both answers record that the question has been asked.

@@ -343,7 +343,7 @@ public class NewIAPManager : MonoBehaviour, IStoreListener
                         int a2 = PlayerPrefs.GetInt("sright", 0);
                         t.transform.GetComponent<UILabel>().text = a2.ToString();
                     }else{
-                        GameObject go=GameObject.Find("GameUIManager");
+                        GameObject go=GameObject.Find("GameUI");
                         if(go!=null){
                             go.transform.GetComponent<GameUIManager>().SkipSq();
                         }
@@ -474,7 +474,8 @@ public class NewIAPManager : MonoBehaviour, IStoreListener
 
 
      /// <summary>
-     /// Theme indexing from 1 to N
+     /// Theme indexing from 1 to N; the theme's tile is numbered from 1, so theme i starts
+     /// "button_theme_(i+1)_start".
      /// </summary>
      /// <param name="i">The index.</param>
      private void UnlockTheme(int i)
@@ -482,7 +483,7 @@ public class NewIAPManager : MonoBehaviour, IStoreListener
         PlayerPrefs.SetInt(i.ToString() + "_0", 1);
         Debug.Log("Billing : Unlock Theme "+i+"_0");
         if(!uber_mode){
-            GameObject start = GameObject.Find("button_theme_" + i.ToString() + "_start"); 
+            GameObject start = GameObject.Find("button_theme_" + (i + 1).ToString() + "_start"); 
 
             if (start != null)
             {
