@@ -84,7 +84,6 @@ namespace UnityEngine
 
 		static Touch? Finger0() { foreach (var t in current) if (t.fingerId == 0) return t; return null; }
 
-		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => downs.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => ups.Contains(key);
 		public static bool GetMouseButton(int button) => button == 0 && Finger0() is Touch t && t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled;

@@ -307,7 +307,7 @@ namespace UnityEngine
 	{
 		class LocalUser : ILocalUser
 		{
-			public string id => Environment.GetEnvironmentVariable("GAME_PLAYER_ID") ?? "0";
+			public string id => Environment.GetEnvironmentVariable("GAME_PLAYER_ID") ?? "local-player";
 			public string userName => Environment.GetEnvironmentVariable("GAME_PLAYER_NAME") ?? "Player";
 			public Texture2D image { get; } = new Texture2D(1, 1) { name = "avatar" };
 		}
