@@ -91,7 +91,8 @@ public static class MenuScenes
 		Add<RateMyAppAdvanced>("RateMyApp");
 	}
 
-	// The menu's cars: one per car id, the body tagged "car_body" with CarStyleManager_new; only the selected one is active.
+	// The menu's cars: one per car id, the body tagged "car_body" with CarStyleManager_new and the quality patch that swaps its
+	// material between "hi_" and "low_" (QualityManagerCarPatch); only the selected one is active.
 	static List<GameObject> Cars(out CarsStyleManager styles, out CarStyleManager_new[] bodies)
 	{
 		var root = Obj("Cars");
@@ -102,7 +103,10 @@ public static class MenuScenes
 		{
 			var car = Obj(i == 0 ? "vehicle_hatchback" : "vehicle_" + CarIds[i], root, i == 0);
 			var b = bodies[i] = Obj("body", car, true, "car_body").With<CarStyleManager_new>();
-			b.gameObject.AddComponent<MeshRenderer>();
+			var r = b.gameObject.AddComponent<MeshRenderer>();
+			r.material = new Material(Shader.Find("Standard")) { name = "hi_body_" + CarIds[i] };
+			var q = b.gameObject.AddComponent<QualityManagerCarPatch>();
+			q.renderers.Add(r); q.hi = r.material; q.low = new Material(Shader.Find("Mobile/Diffuse")) { name = "low_body_" + CarIds[i] };
 			b.carType = CarIds[i];
 			for (int k = 0; k < 8; k++) b.decals.Add(Obj("decal_" + k, b.gameObject, false));
 			for (int k = 0; k < 12; k++) b.top_decals.Add(Obj("top_decal_" + k, b.gameObject, false));

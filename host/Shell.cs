@@ -38,6 +38,7 @@ public static class Shell
 			case "click": UICamera.Click(Need(rest)); break;
 			case "frames": EngineHost.RunFrames(int.Parse(Arg(p, 1), Inv)); break;
 			case "seconds": EngineHost.RunSeconds(F(Arg(p, 1))); break;
+			case "wait": Wait(F(Arg(p, 1))); break;
 			case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(Arg(p, 1), true)); break;
 			case "keyup": EngineHost.ReleaseKey(Enum.Parse<KeyCode>(Arg(p, 1), true)); break;
 			case "tilt": EngineHost.SetAcceleration(new Vector3(F(Arg(p, 1)), F(Arg(p, 2)), F(Arg(p, 3)))); break;
@@ -86,12 +87,34 @@ public static class Shell
 
 	static string Arg(string[] p, int i) => i < p.Length ? p[i] : throw new ArgumentException("missing argument " + i + " of " + p[0]);
 	static float F(string s) => float.Parse(s, Inv);
-	static GameObject Need(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+	static GameObject Need(string name) => Find(name, false) ?? throw new ArgumentException("no active object " + name);
+
+	// An object by name, or by a path "root/child/..." from a root of that name (Unity's GameObject.Find form).
+	static GameObject Find(string name, bool inactive)
+	{
+		int i = name.IndexOf('/');
+		var root = i < 0 ? name : name.Substring(0, i);
+		var g = GameObject.Find(root) ?? (inactive ? SceneObjects().FirstOrDefault(x => x.name == root) : null);
+		if (g != null && i >= 0) g = g.Child(name.Substring(i + 1));
+		return g == null || inactive || g.activeInHierarchy ? g : null;
+	}
+
+	// Frames in step with the clock, for work that takes real time (downloads), until s seconds pass or a scene loads.
+	static void Wait(float s)
+	{
+		var scene = SceneManager.GetActiveScene().name;
+		var end = DateTime.UtcNow.AddSeconds(s);
+		while (DateTime.UtcNow < end && SceneManager.GetActiveScene().name == scene && !EngineHost.QuitRequested)
+		{
+			EngineHost.RunFrames(1);
+			System.Threading.Thread.Sleep((int)(EngineHost.FrameTime * 1000));
+		}
+	}
 
 	// Scene objects, active or not (prefab assets left out).
 	static IEnumerable<GameObject> SceneObjects() =>
 		Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g != null && !(assetField != null && (bool)assetField.GetValue(g)));
-	static GameObject FindAny(string name) => GameObject.Find(name) ?? SceneObjects().FirstOrDefault(g => g.name == name);
+	static GameObject FindAny(string name) => Find(name, true);
 
 	static void Send(string[] p, TextWriter o)
 	{
@@ -108,6 +131,9 @@ public static class Shell
 		if (m.ReturnType != typeof(void)) o.WriteLine("= " + (r ?? "null"));
 	}
 
+	static string V(Vector3 v) => "(" + v.x.ToString("0.##", Inv) + ", " + v.y.ToString("0.##", Inv) + ", " + v.z.ToString("0.##", Inv) + ")";
+	static string C(Color c) => "(" + c.r.ToString("0.##", Inv) + ", " + c.g.ToString("0.##", Inv) + ", " + c.b.ToString("0.##", Inv) + ", " + c.a.ToString("0.##", Inv) + ")";
+
 	static bool Convert(string s, Type t, out object v)
 	{
 		v = null;
@@ -122,14 +148,23 @@ public static class Shell
 	{
 		var pos = g.transform.position;
 		o.WriteLine(g.name + ": active " + g.activeSelf.ToString().ToLower() + "/" + g.activeInHierarchy.ToString().ToLower()
-			+ ", position (" + pos.x.ToString("0.##", Inv) + ", " + pos.y.ToString("0.##", Inv) + ", " + pos.z.ToString("0.##", Inv) + ")");
-		var l = g.GetComponent<UILabel>(); if (l != null) o.WriteLine("  label: " + l.text);
+			+ ", position " + V(pos) + (g.transform.eulerAngles == Vector3.zero ? "" : ", rotation " + V(g.transform.eulerAngles)));
+		var l = g.GetComponent<UILabel>(); if (l != null) o.WriteLine("  label: " + l.text + (l.fontStyle == FontStyle.Normal ? "" : " (" + l.fontStyle + ")"));
 		var s = g.GetComponent<UISprite>(); if (s != null) o.WriteLine("  sprite: " + s.spriteName);
-		var w = g.GetComponent<UIWidget>(); if (w != null) o.WriteLine("  alpha: " + w.alpha.ToString("0.##", Inv));
+		var tx = g.GetComponent<UITexture>(); if (tx != null) o.WriteLine("  texture: " + (tx.mainTexture == null ? "none" : tx.mainTexture.width + "x" + tx.mainTexture.height));
+		var w = g.GetComponent<UIWidget>(); if (w != null) o.WriteLine("  alpha: " + w.alpha.ToString("0.##", Inv) + ", color " + C(w.color));
+		var sr = g.GetComponent<SpriteRenderer>(); if (sr != null) o.WriteLine("  sprite renderer: " + (sr.enabled ? "on" : "off") + ", " + (sr.sprite != null ? sr.sprite.name : "none") + ", color " + C(sr.color));
+		var fl = g.GetComponent<LensFlare>(); if (fl != null) o.WriteLine("  flare: " + (fl.enabled ? "on" : "off") + ", brightness " + fl.brightness.ToString("0.##", Inv));
+		var vc = g.GetComponent<NWH.VehiclePhysics.VehicleController>();
+		if (vc != null) o.WriteLine("  vehicle: steering " + vc.input.Horizontal.ToString("0.##", Inv) + ", throttle " + vc.input.Vertical.ToString("0.##", Inv)
+			+ ", handbrake " + vc.input.Handbrake.ToString("0.##", Inv) + ", brakes " + (vc.brakes.Active ? "on" : "off") + ", gear " + vc.transmission.Gear);
+		var orbit = g.GetComponent<bl_CameraOrbit>(); if (orbit != null) o.WriteLine("  orbit: " + (orbit.enabled ? "on" : "off") + ", view point " + orbit.ViewPoint);
 		var pa = g.GetComponent<UIPanel>(); if (pa != null) o.WriteLine("  panel alpha: " + pa.alpha.ToString("0.##", Inv));
 		var b = g.GetComponent<UIButton>(); if (b != null && !b.enabled) o.WriteLine("  button: disabled");
 		var sl = g.GetComponent<UISlider>(); if (sl != null) o.WriteLine("  value: " + sl.value.ToString("0.###", Inv));
 		var pl = g.GetComponent<UIPopupList>(); if (pl != null) o.WriteLine("  value: " + pl.value);
+		var r = g.GetComponent<Renderer>(); if (r != null && sr == null) o.WriteLine("  material: " + r.material.name + ", color " + C(r.material.color) + ", receive shadows " + r.receiveShadows.ToString().ToLower());
+		var a = g.GetComponent<AudioSource>(); if (a != null) o.WriteLine("  audio: " + (a.clip != null ? a.clip.name : "none") + (a.isPlaying ? ", playing" : ", stopped") + ", volume " + a.volume.ToString("0.###", Inv));
 	}
 
 	// PlayerPrefs are saved on every change to playerprefs.json under persistentDataPath; list them from there.

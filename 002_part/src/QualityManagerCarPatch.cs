@@ -38,12 +38,20 @@ public class QualityManagerCarPatch : MonoBehaviour {
 
     void OnEnable()
     {
+        QualityManager.CarMaterialHi += apply;
+        QualityManager.CarMaterialLow += apply;
         // Only in the scene "anamenu" does re-enabling reapply, so those cars pick up a changed
         // mode.
         if (SceneManager.GetActiveScene ().name.Equals ("anamenu"))
         {
             apply ();
         }
+    }
+
+    void OnDisable()
+    {
+        QualityManager.CarMaterialHi -= apply;
+        QualityManager.CarMaterialLow -= apply;
     }
 
     public void apply()

@@ -339,11 +339,11 @@ public static class StaticManager {
     }
     
     /// <summary>
-    /// Switches to decal mode and turns off the plain colour and the top decal. The keys written
-    /// carry no car suffix, whatever selected_car holds.
+    /// Switches to decal mode and turns off the plain colour and the top decal. The decal is saved
+    /// under the key getDecal reads for that car; the mode keys carry no car suffix.
     /// </summary>
     public static void setDecal(int a, int selected_car) {
-        PlayerPrefs.SetInt("decal", a);
+        PlayerPrefs.SetInt(selected_car == 0 ? "decal" : "decal_" + selected_car, a);
         PlayerPrefs.SetInt("use_color" ,0);
         PlayerPrefs.SetInt("use_decal" ,1);
         PlayerPrefs.SetInt("use_top_decal" ,0);

@@ -10,11 +10,13 @@ public static class Localization
 	static Dictionary<string, string[]> values;   // null until the file has been read
 	static int column;
 
-	// A name that is not in the header selects English (the first language).
+	static string current = "English";
+
+	// The language last set; one that is not in the header reads the first column (English).
 	public static string language
 	{
-		get { return Load() && column < languages.Length ? languages[column] : "English"; }
-		set { column = Load() ? System.Math.Max(0, System.Array.IndexOf(languages, value)) : 0; }
+		get { return current; }
+		set { current = value; column = Load() ? System.Math.Max(0, System.Array.IndexOf(languages, value)) : 0; }
 	}
 
 	// The text of the key in the current language (English when that one is empty); a missing key gives the key.

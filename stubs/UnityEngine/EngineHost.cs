@@ -53,6 +53,7 @@ namespace UnityEngine
 			try { build(); }
 			finally { World.deferAwake = false; }
 			World.SyncAll();
+			World.FlushDestroys();   // what the new scene destroyed in Awake goes before its first frame, so gets no Start
 			SceneLoaded?.Invoke(path);
 		}
 
