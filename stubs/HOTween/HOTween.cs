@@ -1,6 +1,7 @@
 // Stand-in for HOTween (Holoville's tween library): HOTween.Init/To with TweenParms. A tween moves the named
 // properties or fields of its target (float, int, Vector2, Vector3, Color; other types jump at the end) linearly
-// with the player loop, after its delay and for its loops, then calls OnComplete. Not HOTween's code.
+// with the player loop, after its delay and for its loops, then calls OnComplete; a tween whose target was destroyed is
+// killed without it. Not HOTween's code.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -62,7 +63,9 @@ namespace Holoville.HOTween
 		internal static void Advance(float dt)
 		{
 			foreach (Tween t in tweens.ToArray())
-				if (t.Step(dt))
+				if (t.TargetGone)
+					tweens.Remove(t);   // HOTween kills a tween whose target was destroyed, without OnComplete
+				else if (t.Step(dt))
 				{
 					tweens.Remove(t);
 					if (t.parms.onComplete != null)
@@ -89,12 +92,14 @@ namespace Holoville.HOTween
 			time = -parms.delay;
 		}
 
-		// One frame; true when the last loop has ended (or the target is gone).
+		internal bool TargetGone
+		{
+			get { UnityEngine.Object uo = target as UnityEngine.Object; return target == null || (uo is object && uo == null); }
+		}
+
+		// One frame; true when the last loop has ended.
 		internal bool Step(float dt)
 		{
-			UnityEngine.Object uo = target as UnityEngine.Object;
-			if (target == null || (uo is object && uo == null))
-				return true;
 			time += dt;
 			if (time < 0f)
 				return false;

@@ -53,11 +53,41 @@ namespace VoxelBusters.NativePlugins
 		void OnBeforeShowingRateMyAppDialog();
 	}
 
+	// The review prompt. Once a run, a frame after the game hands it its delegate at launch, it asks the delegate whether
+	// the dialog may show, tells it just before showing, and logs the dialog with NPSettings' message.
 	public class RateMyApp
 	{
+		IRateMyAppDelegate rateDelegate;
+		bool checkedThisRun;
+
 		internal RateMyApp() { }
 
-		public IRateMyAppDelegate Delegate { get; set; }
+		public IRateMyAppDelegate Delegate
+		{
+			get { return rateDelegate; }
+			set
+			{
+				rateDelegate = value;
+				if (value != null && !checkedThisRun)
+				{
+					checkedThisRun = true;
+					ServiceLoop.Post(AskForReviewNow);
+				}
+			}
+		}
+
+		public void AskForReviewNow()
+		{
+			IRateMyAppDelegate d = rateDelegate;
+			if (d != null && !d.CanShowRateMyAppDialog())
+			{
+				ServiceLoop.Log("NativePlugins: RateMyApp dialog held back by its delegate");
+				return;
+			}
+			if (d != null)
+				d.OnBeforeShowingRateMyAppDialog();
+			ServiceLoop.Log("NativePlugins: RateMyApp dialog: " + NPSettings.Utility.RateMyApp.Message);
+		}
 	}
 
 	public class UtilityBinding
