@@ -3,6 +3,9 @@
 // in-game UI, the cameras, the control layouts and the lights; "level_loader_0" (GameManager loads the level itself: the level tester's
 // file in tester mode) and "level_loader_test" (the level tester).
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using NWH.VehiclePhysics;
 using UnityEngine;
 
@@ -30,6 +33,7 @@ public static class LevelScenes
 		var act = Build.Obj("SceneActivator");
 		act.AddComponent<SceneActivator>();
 		act.AddComponent<SceneContainer>().levelData = LevelData(theme, level);
+		act.AddComponent<LevelEditor>();
 		Rig(false);
 	}
 
@@ -188,8 +192,9 @@ public static class LevelScenes
 			rs.rightSprites.Add(Build.Sprite("reverse_bar_right_" + i, rs.container, "bar"));
 		}
 
-		// Orbit camera tutorial (off until the game turns it on).
+		// Orbit camera tutorial: the interior camera button turns it on (nothing in the scripts does); its steps switch themselves off.
 		var tut = Build.Add<OrbitTutorialManager>("orbit_tutorial", gui, false);
+		EventDelegate.Add(Build.Child(hud, "button_camera_8").GetComponent<UIButton>().onClick, () => tut.gameObject.SetActive(true));
 		tut.gmui = ui;
 		tut.move_sprite = Build.Obj("move_sprite", tut.gameObject).AddComponent<UI2DSprite>();
 		tut.zoom_sprite = Build.Obj("zoom_sprite", tut.gameObject).AddComponent<UI2DSprite>();
@@ -205,6 +210,8 @@ public static class LevelScenes
 		seq.zoom_2 = Build.Obj("orbit_zoom_2", seq.seq_2, false);
 		var move = Build.Add<orbit_cam_tutorial_seq_controller>("orbit_move", seq.seq_1);
 		move.gameObject.AddComponent<Animator>();
+		move.gameObject.AddComponent<ClipEvents>().events.AddRange(new[] { (0f, "prepare"), (1f, "orbit_cam_move_up"),
+			(2f, "orbit_cam_move_down"), (3f, "orbit_cam_move_left"), (4f, "orbit_cam_move_right"), (5f, "finish") });
 		move.bl = orbit;
 		move.label = Build.Label("label", move.gameObject);
 		move.controller = seq;
@@ -353,4 +360,56 @@ public static class LevelScenes
 		Build.Button("button_clear", t.uii, () => t.clear());
 		Build.Button("button_restart", t.uii, () => t.restart());
 	}
+}
+
+// Host: the events of an animation clip, as Unity's Animator fires them: from the object's activation, each method is sent to the
+// object at its time while the Animator is enabled.
+public class ClipEvents : MonoBehaviour
+{
+	public List<(float time, string method)> events = new List<(float, string)>();
+	float t;
+	int next;
+
+	void OnEnable() { t = 0; next = 0; }
+
+	void Update()
+	{
+		var a = GetComponent<Animator>();
+		if (a != null && !a.enabled) return;
+		t += Time.deltaTime;
+		while (next < events.Count && events[next].time <= t + 1e-4f) SendMessage(events[next++].method);
+	}
+}
+
+// Host: the level editor's inspector buttons (the Unity editor's part), on the level's SceneActivator: "send SceneActivator LevelEditor
+// <button> [arg]". The level as XML (LevelItem.ToXML, LoadFromText) and the level list file (LevelsContainer: Load, Insert, Up, Down,
+// Delete, Save). The game names the list file LevelLoader.levelsFilename, beside the Unity project's Assets folder; the host keeps
+// these files under persistentDataPath (a file name, or a full path), so a run never writes beside the repository.
+public class LevelEditor : MonoBehaviour
+{
+	LevelsContainer list;
+
+	static string FilePath(string file) => Path.Combine(Application.persistentDataPath, file);
+	SceneContainer Container => GetComponent<SceneContainer>();
+
+	public void ToXML(string file = "level.xml")
+	{
+		File.WriteAllText(FilePath(file), Container.levelData.ToXML());
+		Debug.Log("LevelEditor: " + Container.levelData.levelProps.Count + " props written to " + FilePath(file));
+	}
+
+	public void LoadFromText(string file = "level.xml")
+	{
+		Container.levelData = LevelItem.LoadFromText(File.ReadAllText(FilePath(file)));
+		Debug.Log("LevelEditor: " + Container.levelData.levelProps.Count + " props read from " + FilePath(file));
+	}
+
+	public void Load(string file = "LevelList_0.xml") { list = LevelsContainer.Load(FilePath(file)); Show(); }
+	public void Insert() { list.Insert(Container.levelData); Show(); }
+	public void Up(int n) { list.Up(n); Show(); }
+	public void Down(int n) { list.Down(n); Show(); }
+	public void Delete(int n) { list.Delete(n); Show(); }
+	public void Save() { list.Save(); Show(); }
+
+	void Show() => Debug.Log("LevelEditor: level list [" + string.Join(", ", list.Levels.Select(l => l.Name + " #" + l.levelNumber)) + "]");
 }

@@ -134,7 +134,7 @@ public static class Prefabs
 		m.effect = Build.Obj("effect", r, false);
 	}
 
-	// Platform 1 carries the car on its panel; its sprite counts down (5 frames, the last green) before the move.
+	// Platform 1 carries the car on its panel; its sprite counts down (6 frames, the last green) before the move.
 	static void Platform1(GameObject r)
 	{
 		Trigger(r);
@@ -144,7 +144,7 @@ public static class Prefabs
 		var s = Build.Obj("countdown", r).At(0, 3f, 0);
 		s.AddComponent<SpriteRenderer>().enabled = false;
 		p.ss = s.AddComponent<sprite_animator>();
-		for (int i = 0; i < 5; i++) p.ss.sprites.Add(new Sprite { name = "countdown_" + i });
+		for (int i = 0; i < 6; i++) p.ss.sprites.Add(new Sprite { name = "countdown_" + i });
 	}
 
 	// Platform 5 (also the automatic gate): a rotating bar, a wait animation and a trigger that starts it.

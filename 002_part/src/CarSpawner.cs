@@ -80,6 +80,7 @@ public class CarSpawner : MonoBehaviour {
 			if (gs != null)
 			{
 				gs.cameraTarget = car.transform;
+				gs.carController = car.GetComponent<CarControllerV2>();
 				gs.ApplySelectedCameraType();
 			}
             

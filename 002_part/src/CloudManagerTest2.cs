@@ -49,9 +49,7 @@ public class CloudManagerTest2 : MonoBehaviour {
 				t6.text = getLastLevel(6).ToString();	
 				t90.text = getLastLevel(90).ToString();	
 		
-				// This reads "srights", while the rest of the code reads and writes "sright", so
-				// this label stays 0 unless some other script sets "srights".
-				srights.text = PlayerPrefs.GetInt("srights",0).ToString();
+				srights.text = PlayerPrefs.GetInt("sright",0).ToString();
 	
 	}
 	

@@ -10,5 +10,6 @@ public class bl_CameraOrbit : MonoBehaviour
 	public void SetViewPoint(int id)
 	{
 		ViewPoint = id;
+		Debug.Log("CameraOrbit: view point " + id);
 	}
 }

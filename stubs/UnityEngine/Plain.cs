@@ -221,9 +221,18 @@ namespace UnityEngine
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 			=> Debug.Log("AddExplosionForce " + name + " " + explosionForce.ToString(System.Globalization.CultureInfo.InvariantCulture));
 	}
-	public class FixedJoint : Component
+	// Holds connectedBody to this object: each frame, after the scripts' updates, the body moves as far as this object moved (no
+	// physics, no rotation).
+	public class FixedJoint : MonoBehaviour
 	{
-		public Rigidbody connectedBody { get; set; }
+		Rigidbody body;
+		Vector3 last;
+		public Rigidbody connectedBody { get => body; set { body = value; last = transform.position; } }
+		void LateUpdate()
+		{
+			if (body != null) body.transform.position += transform.position - last;
+			last = transform.position;
+		}
 	}
 
 	public struct RaycastHit
