@@ -21,8 +21,6 @@ public static class LevelScenes
 			{
 				int theme = t, level = l;
 				EngineHost.RegisterScene("Scenes/" + t + "/" + t + "_" + l, () => Level(theme, level));
-				// Unity also opens a scene by its bare name: RestartLevel reloads Application.loadedLevelName ("0_3").
-				EngineHost.RegisterScene(t + "_" + l, () => Level(theme, level));
 			}
 		EngineHost.RegisterScene("level_loader_0", () => Rig(true));
 		EngineHost.RegisterScene("level_loader_test", LevelTester);

@@ -38,6 +38,8 @@ namespace UnityEngine
 
 		public static void LoadScene(string path)
 		{
+			// As in Unity, a scene is also found by its bare name: "0_3" is "Scenes/0/0_3".
+			if (path != null && !scenes.ContainsKey(path)) path = scenePaths.Find(p => p.EndsWith("/" + path)) ?? path;
 			if (path == null || !scenes.TryGetValue(path, out var build))
 			{
 				Debug.LogError("Scene '" + path + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
