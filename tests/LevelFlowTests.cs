@@ -82,11 +82,16 @@ public class LevelFlowTests : GameTest
 	}
 
 	[Fact]
-	public void AMineBlowsUpTheCarThatHitItAndEndsTheLevel()
+	public void AMineBlowsUpTheCarThatHitItAndUsesOneRightThenEndsTheLevel()
 	{
-		OpenLevel(90, 0);
-		Run("touch game_truck_bonus game_prop_12_mayin", "frames 30");
-		Assert.Contains("AddExplosionForce game_truck_bonus", output.ToString());
+		OpenLevel(0, 2);
+		Run("touch game_truck_coop game_prop_12_mayin", "frames 30");
+		Assert.Contains("AddExplosionForce game_truck_coop", output.ToString());
+		Assert.Equal(2, StaticManager.crash_right);
+		Assert.False(Active("fail_page"));
+		Run("click button_pause", "click button_restart", "seconds 5");
+		StaticManager.crash_right = 0;
+		Run("touch game_truck_coop game_prop_12_mayin", "frames 30");
 		Assert.True(Active("fail_page"));
 	}
 

@@ -11,8 +11,8 @@ public class CarCrashController : MonoBehaviour {
 		while (prop.parent != null && prop.parent.name != "Scene_Contents") {
 			prop = prop.parent;
 		}
-		// Only the props under Scene_Contents count: not the platforms, the finish or the car spawn.
-		if (prop.parent == null || prop.name.Contains("platform") || prop.GetComponent<FinishObject>() != null || prop.GetComponent<CarSpawner>() != null) {
+		// Only the props under Scene_Contents count: not the platforms, the finish, the car spawn, or a mine, which sends its own CompareCarFail.
+		if (prop.parent == null || prop.name.Contains("platform") || prop.GetComponent<FinishObject>() != null || prop.GetComponent<CarSpawner>() != null || prop.GetComponent<MineController>() != null) {
 			return;
 		}
 		CompareCarFail(prop);
