@@ -81,8 +81,11 @@ public class MainMenuTests : GameTest
 	{
 		StartToMenu();
 		PlayerPrefs.SetInt("first_purchase_screen", 1);
-		PlayerPrefs.SetInt("load_level", 70);
+		PlayerPrefs.SetInt("load_level", 69);
 		Run("click button_quickstart", "frames 20");
+		Assert.Equal("0_69", Scene);
+		PlayerPrefs.SetInt("load_level", 70);
+		Run("load anamenu", "frames 20", "click button_quickstart", "frames 20");
 		Assert.Equal("1_0", Scene);
 		Assert.Equal(1, PlayerPrefs.GetInt("load_theme"));
 		Assert.Equal(0, PlayerPrefs.GetInt("load_level"));

@@ -1616,7 +1616,7 @@ public class MainMenuController : GameBaseController {
 		{
 			int limit = LevelLoader.getLevelMaxCount(currentTheme);
 
-			if (newLevel >= limit)
+			if (newLevel > limit)
 			{
 				if (StaticLevelUnlockTerms.isNextThemeAvaliable(currentTheme))
 				{
