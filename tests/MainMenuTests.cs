@@ -162,6 +162,18 @@ public class MainMenuTests : GameTest
 		Run("click other_selection_2");
 		Assert.False(Active("extra_2"));
 		Assert.Equal(0, PlayerPrefs.GetInt("other_2"));
+
+		Restart();
+		StartGame();
+		Run("frames 100");
+		foreach (string scene in new[] { "anamenu", "0_0" })
+		{
+			Assert.Equal(scene, Scene);
+			body = GameObject.FindGameObjectWithTag("car_body");
+			Assert.Equal(StaticManager.carColors[1], body.GetComponent<Renderer>().material.color);
+			Assert.True(body.GetComponent<CarStyleManager_new>().decals[2].activeSelf);
+			Run("load Scenes/0/0_0", "seconds 5");
+		}
 	}
 
 	[Fact]

@@ -10,6 +10,12 @@ public class CarStyleManager_new : MonoBehaviour {
 	public List<GameObject> top_decals = new List<GameObject>();
 	public List<GameObject> other_objects = new List<GameObject>();
 
+	// The car shows its saved paint from the start.
+	void Start()
+	{
+		Refresh();
+	}
+
 	public void ApplyColor(int c)
 	{
 		GetComponent<Renderer>().material.color = StaticManager.carColors[c];
