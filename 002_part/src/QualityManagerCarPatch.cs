@@ -25,8 +25,9 @@ public class QualityManagerCarPatch : MonoBehaviour {
     public bool inSubMaterials = false;
 
     /// <summary>
-    /// apply can run from Awake, OnEnable and Start. Running it again changes nothing, because each
-    /// swap is skipped when the material already matches the mode.
+    /// apply can run from Awake, OnEnable, Start and QualityManager's car-material events. Running
+    /// it again changes nothing, because each swap is skipped when the material already matches
+    /// the mode.
     /// </summary>
     void Awake()
     {
@@ -40,8 +41,8 @@ public class QualityManagerCarPatch : MonoBehaviour {
     {
         QualityManager.CarMaterialHi += apply;
         QualityManager.CarMaterialLow += apply;
-        // Only in the scene "anamenu" does re-enabling reapply, so those cars pick up a changed
-        // mode.
+        // While enabled, the car follows QualityManager's car-material events. Re-enabling
+        // reapplies the saved mode only in the scene "anamenu".
         if (SceneManager.GetActiveScene ().name.Equals ("anamenu"))
         {
             apply ();
