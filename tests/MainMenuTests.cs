@@ -207,6 +207,13 @@ public class MainMenuTests : GameTest
 		Assert.False(Active("SenseContainer"));
 		Assert.Equal("de", PlayerPrefs.GetString("lang"));
 		Assert.Equal("de", Localization.language);
+		Run("click button_quality_settings");
+		Assert.Equal("Hoch", GameObject.Find("popup_qmode").Child("label").GetComponent<UILabel>().text);
+		Run("click button_close_quality", "click lang_en", "click button_quality_settings");
+		Assert.Equal("High", GameObject.Find("popup_qmode").Child("label").GetComponent<UILabel>().text);
+		Run("click button_close_quality", "click lang_de", "click button_back_main_menu_from_settings", "frames 20", "click button_start", "frames 20");
+		Find<MenuThemeButtonBonus>("button_theme_bonus_start").LockedThemePanel.SetActive(true);
+		Assert.Equal("Beende die Level, um das Bonus-Thema freizuschalten", Find<UILabel>("bonus_terms").text);
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // Stand-in for NGUI (Tasharen's UI library): Localization, reading Resources/Localization.txt in NGUI's CSV layout
-// (a header line "KEY,English,Turkish,...", then one line per key; values may be quoted). Not NGUI's code.
+// (a header line of language codes "KEY,en,tr,...", then one line per key; values may be quoted). Not NGUI's code.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -10,9 +10,9 @@ public static class Localization
 	static Dictionary<string, string[]> values;   // null until the file has been read
 	static int column;
 
-	static string current = "English";
+	static string current = "en";
 
-	// The language last set; one that is not in the header reads the first column (English).
+	// The language last set; a code that is not in the header reads the first column (en, English).
 	public static string language
 	{
 		get { return current; }
