@@ -79,10 +79,18 @@ public static class Shell
 					o.WriteLine("  " + g.name + (g.activeSelf ? "" : " (inactive)"));
 				break;
 			case "prefs": Prefs(o); break;
-			case "load": EngineHost.LoadScene(rest); break;
+			case "load": EngineHost.LoadScene(Unlocked(rest)); break;
 			case "quit": Done = true; break;
 			default: throw new ArgumentException("unknown command " + p[0]);
 		}
+	}
+
+	// A level scene ("Scenes/<t>/<t>_<l>", or its bare name) opens only when its "<t>_<l>" key is 1, as in the menu.
+	static string Unlocked(string scene)
+	{
+		var m = System.Text.RegularExpressions.Regex.Match(scene, @"^(?:Scenes/\d+/)?(\d+_\d+)$");
+		if (m.Success && PlayerPrefs.GetInt(m.Groups[1].Value, 0) != 1) throw new ArgumentException(scene + " is locked: " + m.Groups[1].Value + " is not 1");
+		return scene;
 	}
 
 	static string Arg(string[] p, int i) => i < p.Length ? p[i] : throw new ArgumentException("missing argument " + i + " of " + p[0]);

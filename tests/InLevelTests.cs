@@ -260,6 +260,7 @@ public class InLevelTests : GameTest
 	public void TheEditorSnapshotsTheLevelRebuildsItRoundTripsItsXmlAndKeepsALevelListFile()
 	{
 		StartGame();
+		for (int l = 0; l < 3; l++) PlayerPrefs.SetInt("0_" + l, 1);
 		Run("load Scenes/0/0_2", "frames 1", "send SceneActivator SceneActivator LevelSaveToVar");
 		var data = Get<SceneContainer>("SceneActivator").levelData;
 		Assert.Equal((GameObject.Find("Scene_Contents").transform.childCount, "1"), (data.levelProps.Count, data.levelNumber));

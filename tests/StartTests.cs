@@ -23,6 +23,9 @@ public class StartTests : GameTest
 		Assert.NotNull(GameObject.Find("button_gas"));
 		Run("click button_pause", "click button_menu", "frames 60");
 		Assert.Equal("anamenu", Scene);
+		Run("load Scenes/2/2_0", "frames 5");
+		Assert.Contains("error: Scenes/2/2_0 is locked", output.ToString());
+		Assert.Equal("anamenu", Scene);
 
 		Restart();
 		StartGame();
