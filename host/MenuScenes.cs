@@ -296,7 +296,7 @@ public static class MenuScenes
 	}
 
 	// theme selection ("Theme_Selection"): tiles button_theme_1_start .. button_theme_7_start (theme ids 0..6), the bonus tile (90),
-	// the unlock-terms panel and the store buttons
+	// the unlock-terms panel and the store buttons (through the scene's NewIAPPRoxy; restore straight to NewIAPManager)
 	static void Themes(MainMenuController m, GameObject ui, Action<GameObject> click)
 	{
 		var th = m.container_themes = Obj("Theme_Selection", ui, false);
@@ -340,12 +340,12 @@ public static class MenuScenes
 		Button("button_bonus_terms_close", b.LockedThemePanel, () => b.hideTermsPanel());
 		EventDelegate.Add(b.button_component.onClick, b.StartTheme);
 		Lock(tlu, 90, b.button_component, b.lock_sprite, b.completedText, Label("unlock_term_90", th, "", false).gameObject);
-		var iap = (Func<NewIAPManager>)(() => NewIAPManager.Instance);
-		Button("button_skip_50", th, () => iap().BuySkipRights());
-		buy.no_ads_button = Button("button_no_ads", th, () => iap().BuyNoAds());
-		buy.add_crash_button = Button("button_3_crash", th, () => iap().BuyThreeRights());
-		buy.uber_button = Button("button_uber_pack", th, () => iap().BuyUberPack());
-		Button("button_restore", th, () => iap().RestorePurchases());
+		var iap = th.AddComponent<NewIAPPRoxy>();
+		Button("button_skip_50", th, iap.BuySkipRights);
+		buy.no_ads_button = Button("button_no_ads", th, iap.BuyNoAds);
+		buy.add_crash_button = Button("button_3_crash", th, iap.BuyThreeRights);
+		buy.uber_button = Button("button_uber_pack", th, iap.BuyUberPack);
+		Button("button_restore", th, () => NewIAPManager.Instance.RestorePurchases());
 	}
 
 	static void Tile(GameObject t, string lockName, out BoxCollider bc, out UIButton button, out GameObject lockSprite, out UILabel done, out UILabel total)
