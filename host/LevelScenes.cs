@@ -53,13 +53,14 @@ public static class LevelScenes
 		return new LevelProp { name = name, p_x = x, p_z = z, s_x = 1, s_y = 1, s_z = 1, lmi = -1, uniq_id = "" };
 	}
 
-	// What every level scene holds besides its level: the game manager, cameras, the in-game UI and the controls (the light and the ad
-	// manager's helper come with "Scene_Managers", which SceneActivator adds). loader: the "level_loader_0" scene, which has no
+	// What every level scene holds besides its level: the analytics helper, the game manager, cameras, the in-game UI and the controls
+	// (the light and the ad manager's helper come with "Scene_Managers", which SceneActivator adds). loader: the "level_loader_0" scene, which has no
 	// SceneActivator (so it holds "Scene_Managers" itself), where GameManager loads the level (b_load_level) and the controls are on at once.
 	static void Rig(bool loader)
 	{
 		if (loader) UnityEngine.Object.Instantiate(Resources.Load("Scene_Managers")).name = "Scene_Managers";
 
+		Build.Add<AnalitcsHelper>("Analitcs");
 		var gmo = Build.Obj("GameManager", tag: "GameManager");
 		var gm = gmo.AddComponent<GameManager>();
 		gm.b_load_level = loader;

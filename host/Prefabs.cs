@@ -36,11 +36,13 @@ public static class Prefabs
 		EngineHost.RegisterPrefab("game_prop_22_duba_isildak_2_has_parameter", Buoy);
 	}
 
-	// What SceneActivator adds to every level: the scene light and the ad manager's helper (it makes the "AdManager" when none is up yet,
-	// as when a level is the first scene run).
+	// What SceneActivator adds to every level: the scene light with the car shadow patch and its fake light (on where the quality is
+	// normal), and the ad manager's helper (it makes the "AdManager" when none is up yet, as when a level is the first scene run).
 	static void SceneManagers(GameObject r)
 	{
-		Build.Obj("SceneLight", r).AddComponent<Light>();
+		var light = Build.Obj("SceneLight", r);
+		light.AddComponent<Light>();
+		light.AddComponent<QualityManagerCarShadowPatch>().fakeLight = Build.Obj("fake_light", light, false);
 		Build.Obj("AdManagerHelper", r).AddComponent<AdManagerHelper>().admanager = Resources.Load<GameObject>("AdManager");
 	}
 
