@@ -79,6 +79,8 @@ public static class Shell
 					o.WriteLine("  " + g.name + (g.activeSelf ? "" : " (inactive)"));
 				break;
 			case "prefs": Prefs(o); break;
+			case "background": EngineHost.ApplicationPause(true); break;
+			case "foreground": EngineHost.ApplicationPause(false); break;
 			case "load": EngineHost.LoadScene(Unlocked(rest)); break;
 			case "quit": Done = true; break;
 			default: throw new ArgumentException("unknown command " + p[0]);

@@ -64,6 +64,9 @@ namespace UnityEngine
 			for (int i = 0; i < n && !quit; i++) World.Frame();
 		}
 
+		// The app goes to the background (true) or comes back (false): OnApplicationPause to the live scripts, as on the device.
+		public static void ApplicationPause(bool paused) => World.SendToAll("OnApplicationPause", paused);
+
 		public static void RunSeconds(float s) => RunFrames((int)Math.Ceiling(s / FrameTime - 1e-4));
 
 		// input

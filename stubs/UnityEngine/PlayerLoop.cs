@@ -359,6 +359,16 @@ namespace UnityEngine
 				if (mb.running && !mb.destroyed && mb.go.Live) Message(mb, msg);
 		}
 
+		// A message with its argument to every enabled script on an active object (OnApplicationPause).
+		internal static void SendToAll(string msg, object arg)
+		{
+			var l = new List<MonoBehaviour>();
+			foreach (var g in objects)
+				if (g.Live) foreach (var c in g.comps) if (c is MonoBehaviour mb && mb.running) l.Add(mb);
+			foreach (var mb in l)
+				if (mb.running && !mb.destroyed && mb.go.Live) Message(mb, msg, arg, true);
+		}
+
 		internal static void Frame()
 		{
 			frame++;
