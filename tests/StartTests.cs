@@ -20,6 +20,7 @@ public class StartTests : GameTest
 		Assert.NotNull(GameObject.Find("game_finish"));
 		Run("seconds 5");
 		Assert.True(VehicleController.controllerInstance.engine.IsRunning);
+		Assert.DoesNotContain("Exception", output.ToString());
 		Assert.NotNull(GameObject.Find("button_gas"));
 		Run("click button_pause", "click button_menu", "frames 60");
 		Assert.Equal("anamenu", Scene);

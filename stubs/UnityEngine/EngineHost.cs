@@ -56,6 +56,8 @@ namespace UnityEngine
 			finally { World.deferAwake = false; }
 			World.SyncAll();
 			World.FlushDestroys();   // what the new scene destroyed in Awake goes before its first frame, so gets no Start
+			// In Unity the frame after a load is long (the load itself), so its fixed steps run before the new scene's first Updates.
+			if (Time.scale > 0) Time.fixedAcc = Math.Max(Time.fixedAcc, FrameTime);
 			SceneLoaded?.Invoke(path);
 		}
 
