@@ -1,5 +1,5 @@
 // Stand-in for HOTween (Holoville's tween library): HOTween.Init/To with TweenParms. A tween moves the named
-// properties or fields of its target (float, int, Vector2, Vector3, Color; other types jump at the end) linearly
+// properties or fields of its target (Vector3; other types jump at the end) linearly
 // with the player loop, after its delay and for its loops, then calls OnComplete; a tween whose target was destroyed is
 // killed without it. Not HOTween's code.
 using System;
@@ -146,22 +146,8 @@ namespace Holoville.HOTween
 		{
 			if (f >= 1f)
 				return b;
-			if (a is float && b is float)
-				return Mathf.Lerp((float)a, (float)b, f);
-			if (a is int && b is int)
-				return (int)Math.Round(Mathf.Lerp((int)a, (int)b, f));
 			if (a is Vector3 && b is Vector3)
 				return Vector3.Lerp((Vector3)a, (Vector3)b, f);
-			if (a is Vector2 && b is Vector2)
-			{
-				Vector2 u = (Vector2)a, v = (Vector2)b;
-				return new Vector2(Mathf.Lerp(u.x, v.x, f), Mathf.Lerp(u.y, v.y, f));
-			}
-			if (a is Color && b is Color)
-			{
-				Color c = (Color)a, d = (Color)b;
-				return new Color(Mathf.Lerp(c.r, d.r, f), Mathf.Lerp(c.g, d.g, f), Mathf.Lerp(c.b, d.b, f), Mathf.Lerp(c.a, d.a, f));
-			}
 			return a;
 		}
 	}

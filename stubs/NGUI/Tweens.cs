@@ -13,8 +13,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void Play() { enabled = true; }
 
-	public void PlayForward() { Play(); }
-
 	// Back to the start value; a later Play runs the whole tween again.
 	public void ResetToBeginning()
 	{

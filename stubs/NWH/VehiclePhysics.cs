@@ -125,14 +125,13 @@ namespace NWH.VehiclePhysics
 
 		internal VehicleLight(string name) { this.name = name; }
 
-		// Not NWH's API: whether TurnOn was called.
-		public bool On { get; private set; }
+		bool on;
 
 		public void TurnOn()
 		{
-			if (!On)
+			if (!on)
 				Debug.Log("VehicleController: " + name + " on");
-			On = true;
+			on = true;
 		}
 	}
 

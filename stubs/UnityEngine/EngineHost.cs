@@ -50,7 +50,6 @@ namespace UnityEngine
 			stays.RemoveAll(s => s.a.destroyed || s.b.destroyed);
 			int i = path.LastIndexOf('/');
 			Application.sceneName = i < 0 ? path : path.Substring(i + 1);
-			Application.sceneIndex = scenePaths.IndexOf(path);
 			World.deferAwake = true;
 			try { build(); }
 			finally { World.deferAwake = false; }
@@ -74,7 +73,6 @@ namespace UnityEngine
 		// input
 		public static void PressKey(KeyCode k) => Input.Key(k, true);
 		public static void ReleaseKey(KeyCode k) => Input.Key(k, false);
-		public static void SetAxis(string name, float v) => Input.SetAxis(name, v);
 		public static void SetAcceleration(Vector3 a) => Input.SetAcceleration(a);
 		public static void TouchBegin(int fingerId, Vector2 screenPos) => Input.TouchEvent(fingerId, TouchPhase.Began, screenPos);
 		public static void TouchMove(int fingerId, Vector2 screenPos) => Input.TouchEvent(fingerId, TouchPhase.Moved, screenPos);

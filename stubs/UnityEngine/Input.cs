@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Input (keys, mouse, touches, acceleration, axes) fed by EngineHost. Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): Input (keys, mouse, touches, acceleration; no axes) fed by EngineHost. Not Unity's code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -26,17 +26,15 @@ namespace UnityEngine
 		static readonly List<(KeyCode key, bool down)> keyEvents = new List<(KeyCode, bool)>();
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), downs = new HashSet<KeyCode>(), ups = new HashSet<KeyCode>();
 		static readonly List<Finger> fingers = new List<Finger>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Touch[] current = new Touch[0];
 		static Vector3 mouse, accel;
 
 		internal static void Clear()
 		{
-			keyEvents.Clear(); held.Clear(); downs.Clear(); ups.Clear(); fingers.Clear(); axes.Clear();
+			keyEvents.Clear(); held.Clear(); downs.Clear(); ups.Clear(); fingers.Clear();
 			current = new Touch[0]; mouse = Vector3.zero; accel = Vector3.zero;
 		}
 		internal static void Key(KeyCode k, bool down) => keyEvents.Add((k, down));
-		internal static void SetAxis(string name, float v) => axes[name] = v;
 		internal static void SetAcceleration(Vector3 a) => accel = a;
 		internal static void TouchEvent(int id, TouchPhase phase, Vector2 pos)
 		{
@@ -94,7 +92,7 @@ namespace UnityEngine
 		public static Touch[] touches => (Touch[])current.Clone();
 		public static Touch GetTouch(int index) => current[index];
 		public static Vector3 acceleration => accel;
-		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
+		public static float GetAxis(string axisName) => 0f;   // the host sets no axis
 		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 	}
 }

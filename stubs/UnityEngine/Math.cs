@@ -33,7 +33,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
@@ -133,11 +132,6 @@ namespace UnityEngine
 			float m = (float)Math.Sqrt(Dot(this, this));
 			return m < 1e-8f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
 		}
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0 : (float)(Math.Acos(d) * 2 * R2D);
-		}
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -170,7 +164,6 @@ namespace UnityEngine
 			else { float s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
 			return q.Normalized();
 		}
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
 	}
 
@@ -187,7 +180,6 @@ namespace UnityEngine
 		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
 		public static Color magenta => new Color(1, 0, 1);
-		public static Color clear => new Color(0, 0, 0, 0);
 		public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
 		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
@@ -200,26 +192,11 @@ namespace UnityEngine
 
 	public static class ColorUtility
 	{
-		static readonly string[] names = { "red", "ff0000", "cyan", "00ffff", "blue", "0000ff", "darkblue", "0000a0", "lightblue", "add8e6",
-			"purple", "800080", "yellow", "ffff00", "lime", "00ff00", "fuchsia", "ff00ff", "magenta", "ff00ff", "white", "ffffff",
-			"silver", "c0c0c0", "grey", "808080", "gray", "808080", "black", "000000", "orange", "ffa500", "brown", "a52a2a",
-			"maroon", "800000", "green", "008000", "olive", "808000", "navy", "000080", "teal", "008080", "aqua", "00ffff" };
 		public static bool TryParseHtmlString(string s, out Color color)
 		{
 			color = new Color(0, 0, 0, 1);
-			if (string.IsNullOrEmpty(s)) return false;
-			string h;
-			if (s[0] == '#') h = s.Substring(1);
-			else
-			{
-				int i = Array.IndexOf(names, s.ToLowerInvariant());
-				if (i < 0 || i % 2 == 1) return false;
-				h = names[i + 1];
-			}
-			if (h.Length == 3 || h.Length == 4)
-			{
-				var t = ""; foreach (char c in h) t += new string(c, 2); h = t;
-			}
+			if (string.IsNullOrEmpty(s) || s[0] != '#') return false;
+			string h = s.Substring(1);
 			if (h.Length != 6 && h.Length != 8) return false;
 			if (!uint.TryParse(h, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint v)) return false;
 			if (h.Length == 6) v = (v << 8) | 0xff;
@@ -268,6 +245,5 @@ namespace UnityEngine
 	{
 		static readonly System.Random rng = new System.Random();
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 }

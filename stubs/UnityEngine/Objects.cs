@@ -55,10 +55,6 @@ namespace UnityEngine
 			var t = new Transform(); t.go = this; comps.Add(t);
 			World.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (var c in components) AddComponent(c);
-		}
 
 		public Transform transform => (Transform)comps[0];
 		public GameObject gameObject => this;

@@ -40,12 +40,11 @@ namespace UnityEngine
 		internal static string pendingLoad;
 		static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 		internal static string sceneName = "";
-		internal static int sceneIndex = -1;
 
 		internal static void ResetSettings()
 		{
 			data = null; persistent = null; lang = null; pendingLoad = null; pendingOps.Clear();
-			sceneName = ""; sceneIndex = -1; runInBackground = false; targetFrameRate = -1;
+			sceneName = ""; runInBackground = false; targetFrameRate = -1;
 		}
 
 		public static string dataPath
@@ -86,7 +85,6 @@ namespace UnityEngine
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
 		public static string loadedLevelName => sceneName;
-		public static int loadedLevel => sceneIndex;
 
 		public static void LoadLevel(string name) { pendingLoad = name; }
 		public static AsyncOperation LoadLevelAsync(string name)
