@@ -20,5 +20,10 @@ public class FirstRunTests : GameTest
 		StaticManager.itsFirstTime();
 		Assert.Equal(1, PlayerPrefs.GetInt("0_1"));
 		Assert.Equal(2, PlayerPrefs.GetInt("sright"));
+
+		// An install from before the VIP theme gets its levels with the first one open.
+		PlayerPrefs.DeleteKey("90_0");
+		CloudManagerTest2.itsFirstTime();
+		Assert.Equal((1, 0), (PlayerPrefs.GetInt("90_0"), PlayerPrefs.GetInt("90_1")));
 	}
 }

@@ -82,6 +82,8 @@ public class InLevelTests : GameTest
 		Run("trigger sensor_left_3 game_prop_15_beton_duvar");
 		Assert.Equal(("0.6", ui.beep_2, true), (ui.indicatorText.text, ui.beep.clip, ui.beep.isPlaying));
 		Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.yellow, ui.passiveColor }, ui.leftSprites.Take(5).Select(s => s.color));
+		Run("trigger sensor_left_3 game_finish", "untrigger sensor_left_3 game_finish", "trigger sensor_left_3 game_prop_23_duba_sade", "untrigger sensor_left_3 game_prop_23_duba_sade");
+		Assert.Equal("0.6", ui.indicatorText.text);
 		Run("trigger sensor_right_6 game_prop_15_beton_duvar");
 		Assert.Equal(("0.0", ui.beep_4, Color.red), (ui.indicatorText.text, ui.beep.clip, ui.rightSprites[6].color));
 		Run("untrigger sensor_right_6 game_prop_15_beton_duvar", "untrigger sensor_left_3 game_prop_15_beton_duvar");
@@ -217,7 +219,7 @@ public class InLevelTests : GameTest
 		Assert.False(Active("hud") || Active("UserCarController"));
 		Run("seconds 20");
 		var points = output.ToString().Split('\n').Where(l => l.StartsWith("CameraOrbit: view point ")).Select(l => l.Trim().Substring(24));
-		Assert.Equal("7 5 5 6 9 8 9 10", string.Join(" ", points));
+		Assert.Equal("7 5 4 6 9 8 9 10", string.Join(" ", points));
 		Assert.True(Active("hud") && Active("UserCarController") && !Active("orbit_tutorial_steps"));
 		Assert.Equal(1, PlayerPrefs.GetInt("orbitCamTutorial"));
 		var orbit = Get<bl_CameraOrbit>("InteriorCam");

@@ -32,7 +32,12 @@ public class MainMenuTests : GameTest
 		Assert.True(Active("locked_theme_panel"));
 		Assert.False(Active("container_levels"));
 		Assert.Equal("Theme 2", Find<UILabel>("theme_title").text);
+		Assert.Equal("Finish 50 levels to unlock theme 2", Find<UILabel>("unlock_terms").text);
 		Run("click button_close_terms");
+		Assert.True(Active("locked_theme_panel"));
+		Run("seconds 7", "click button_close_terms");
+		Assert.False(Active("locked_theme_panel"));
+		Run("click button_theme_2_start", "frames 2", "click button_close_terms");
 		Assert.True(Active("locked_theme_panel"));
 		Run("seconds 7", "click button_close_terms");
 		Assert.False(Active("locked_theme_panel"));
@@ -229,7 +234,7 @@ public class MainMenuTests : GameTest
 		Assert.Equal("aa_4x", PlayerPrefs.GetString("qsettings_aa"));
 		Assert.Equal("disabled", PlayerPrefs.GetString("qsettings_vsync"));
 		Assert.Equal(4, QualitySettings.antiAliasing);
-		Assert.Equal(1, QualitySettings.vSyncCount);
+		Assert.Equal(0, QualitySettings.vSyncCount);
 		Assert.Equal("low_body_0", body.material.name);
 		Assert.False(body.receiveShadows);
 		Run("send popup_qmode ValueHook Set quality_hi", "click button_apply_quality");

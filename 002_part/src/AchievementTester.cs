@@ -27,10 +27,8 @@ public class AchievementTester : MonoBehaviour
 	private void ReportProgressWithGlobalID(string _achievementGID)
 	{
 		int aSteps = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
-		// Integer Range excludes its max, so num runs 0 to aSteps inclusive; with 4 steps the
-		// progress is 0, 25, 50, 75 or 100 percent.
-		int num = UnityEngine.Random.Range(0, aSteps + 1);
-		double _progress = (double)num / (double)aSteps * 100.0;
+		// Reports all the steps done, 100 percent, as the game's unlocks do.
+		double _progress = 100.0;
 		// The callback logs the outcome; success also logs the percentage sent.
 		NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, _progress, delegate(bool _status, string _error)
 		{

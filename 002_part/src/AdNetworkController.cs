@@ -1647,15 +1647,16 @@ public class AdNetworkController : MonoBehaviour
                             string ne = (string)this.intersitial_networks[r];
                             networks.Add(ne);
                             int ny = this.intersitial_networks_weight[r].AsInt;
+                            // A network listed twice keeps its last weight.
                             if (ny > 0)
                             {
-                                this.networks_weight.Add(ne, ny);
-                                this.networks_weight_index.Add(ne, 0);
+                                this.networks_weight[ne] = ny;
+                                this.networks_weight_index[ne] = 0;
                             }
                             else
                             {
-                                this.networks_weight.Add(ne, 1);
-                                this.networks_weight_index.Add(ne, 0);
+                                this.networks_weight[ne] = 1;
+                                this.networks_weight_index[ne] = 0;
                             }
                         }
                     }

@@ -95,8 +95,8 @@ public class CameraPosManager : MonoBehaviour
             cam.transform.position = Vector3.Lerp(cam.transform.position, pos [pos_index].transform.position, Time.deltaTime * 3f);
             cam.transform.LookAt(target.transform.position);
             if (calculate == true && Vector3.Distance(cam.transform.position, pos [pos_index].transform.position) < 0.03f) {
-                to_default();
                 calculate = false;
+                if (pos_index != 0) to_default();
             }
         }
         else
@@ -105,8 +105,8 @@ public class CameraPosManager : MonoBehaviour
             cam.transform.position = Vector3.Lerp(cam.transform.position, pos [pos_index].transform.position, Time.deltaTime * 3f);
             cam.transform.LookAt(target.transform.position);
             if (calculate == true && Vector3.Distance(cam.transform.position, pos [pos_index].transform.position) < 0.03f) {
-                to_default();
                 calculate = false;
+                if (pos_index != 0) to_default();
             }
         }
     }

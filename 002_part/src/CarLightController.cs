@@ -98,10 +98,12 @@ public class CarLightController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the most recent side is tracked; calling again resets that side's counter to zero.
+	/// Only the most recent side is tracked; calling again resets that side's counter to zero and
+	/// drops the blink still scheduled.
 	/// </summary>
 	public void Signal(ESignalTYPE s)
 	{
+		CancelInvoke("startSignal");
 		signalTask = s;
 		if (s == ESignalTYPE.LEFT)
 		{

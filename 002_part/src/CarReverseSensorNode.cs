@@ -8,6 +8,8 @@ public class CarReverseSensorNode : MonoBehaviour
     public CarReverseSensor master;
 
     public bool left;
+    // The solid colliders now inside the zone.
+    private int inside = 0;
     
 
 
@@ -15,6 +17,7 @@ public class CarReverseSensorNode : MonoBehaviour
             
         // Only solid colliders light the slot; trigger colliders are ignored on entry.
         if (!other.isTrigger){ 
+            inside++;
             master.setEnable(left, value);
         }
 
@@ -23,7 +26,11 @@ public class CarReverseSensorNode : MonoBehaviour
     void OnTriggerExit(Collider other)
     {
 
-        // Exit has no trigger check, so any collider that leaves clears the slot.
+        // Like entry, exit ignores trigger colliders; the slot clears when the last solid one
+        // has left.
+        if (other.isTrigger) return;
+        inside--;
+        if (inside > 0) return;
         master.setDisable(left, value);
         if (value == 0)
         {

@@ -62,8 +62,8 @@ public class CarSpawner : MonoBehaviour {
 		// The spawn uses the spawner's local position and rotation.
 		GameObject car = Instantiate (Resources.Load(carPrefabName, typeof(GameObject)),new Vector3 (transform.localPosition.x,transform.localPosition.y,transform.localPosition.z),transform.localRotation, transform.parent) as GameObject;
 		car.transform.parent = this.transform.parent;
-		// Position is reset afterwards, in world space, using the local coordinates.
-		car.transform.position = new Vector3 (transform.localPosition.x,transform.localPosition.y,transform.localPosition.z);
+		// Position is reset afterwards to the spawner's world position.
+		car.transform.position = transform.position;
 
 		if (useDefaultScale) {
 			car.transform.localScale = new Vector3(0.95f,0.95f,0.95f);

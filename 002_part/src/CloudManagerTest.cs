@@ -79,9 +79,9 @@ public class CloudManagerTest : MonoBehaviour
         Debug.Log(string.Format("current theme:{0:d} last: {1:d}",tid,ls));
         ls++;
         setLevel(tid,ls);
-        current.text = ls.ToString();
 
         ls = getLastLevel(tid);
+        current.text = ls.ToString();
         Debug.Log(string.Format("after theme:{0:d} last: {1:d}",tid,ls));
 
 

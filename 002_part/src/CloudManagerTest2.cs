@@ -151,6 +151,8 @@ public class CloudManagerTest2 : MonoBehaviour {
 			for (var g=0; g<50; g++){
 			PlayerPrefs.SetInt("90_"+g.ToString(),0);
 			}
+			// As on a first run, the first VIP level is open.
+			PlayerPrefs.SetInt("90_0",1);
 			
 			
 		}
@@ -249,9 +251,8 @@ public class CloudManagerTest2 : MonoBehaviour {
 	    dtt+="last_update : "+ NPBinding.CloudServices.GetString("last_update")+"\n";
 	    
 	    
-	    // An entry typed "float" is read with GetDouble, so "lang" and "Language" show a number
-	    // even though "lang" is stored locally as a string. An unknown type string is skipped
-	    // silently.
+	    // An entry typed "float" is read with GetDouble, so "Language" shows a number; "lang" is a
+	    // string. An unknown type string is skipped silently.
 	    foreach(KeyValuePair<string, string> entry in predefined_pref_variables)
 		{
 	    
@@ -435,7 +436,7 @@ predefined_pref_variables.Add("use_top_decal_1","int");
 predefined_pref_variables.Add("use_decal_1","int");
 predefined_pref_variables.Add("use_color_1","int");
 predefined_pref_variables.Add("init_count","int");
-predefined_pref_variables.Add("lang","float");
+predefined_pref_variables.Add("lang","string");
 predefined_pref_variables.Add("Language","float");
 predefined_pref_variables.Add("fast_mode","int");
 predefined_pref_variables.Add("set","int");

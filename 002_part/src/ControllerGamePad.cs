@@ -20,7 +20,7 @@ public class ControllerGamePad : MonoBehaviour
     private Vector2 v_horizontal, v_vertical;
 
     /// <summary>
-    /// Needs VehicleController.controllerInstance to exist by Start. Forces manual transmission so
+    /// Without VehicleController.controllerInstance by Start, FixedUpdate binds it later. Forces manual transmission so
     /// the gearbox stays in the gear set here.
     /// </summary>
     private void Startup()
@@ -30,6 +30,7 @@ public class ControllerGamePad : MonoBehaviour
         if (vc == null)
         {
             Debug.Break();
+            return;
         }
         vc.transmission.transmissionType = Transmission.TransmissionType.Manual;
         vc.StartEngineOnFirstLoad = true;
@@ -66,6 +67,7 @@ public class ControllerGamePad : MonoBehaviour
     {
         horizontal = Input.GetAxis("Horizontal");
         vertical = Input.GetAxisRaw("Vertical");
+        if (vc == null) return;
 
 
         if (GamepadInput.GamePad.GetButtonDown(GamepadInput.GamePad.Button.X, GamepadInput.GamePad.Index.Any) || GamepadInput.GamePad.GetButtonDown(GamepadInput.GamePad.Button.A, GamepadInput.GamePad.Index.Any))

@@ -86,12 +86,16 @@ public class GameCenterManager : MonoBehaviour
     	
     	
     	avatarAnimation.enabled = true;
-    	// A saved avatar.png takes priority over the downloaded texture. The _error argument is
-    	// never checked, so a failed download can assign a null texture.
+    	// A saved avatar.png takes priority over the downloaded texture. A failed download is
+    	// logged and keeps the current texture.
     	if (File.Exists(avatarFile())){
         
         Debug.Log("GameCenterManager:avatar from local");
         LoadAvatarFromLocal (avatarFile());
+        
+        }else if (_texture == null){
+        
+        Debug.Log("GameCenterManager:avatar download failed: " + _error);
         
         }else{
         
@@ -245,10 +249,10 @@ public class GameCenterManager : MonoBehaviour
 			if (_success) 
 			{
 				AppendResult( string.Format ("Local user details= {0}.", NPBinding.GameServices.LocalUser)	);
-				// Name and Identifier are stored for use without the plugin. ToString throws if
-				// either value is null.
-				PlayerPrefs.SetString("Gamecenter_Name",NPBinding.GameServices.LocalUser.Name.ToString());
-				PlayerPrefs.SetString("Gamecenter_Identifier",NPBinding.GameServices.LocalUser.Identifier.ToString());
+				// Name and Identifier are stored for use without the plugin; one not loaded yet is
+				// stored empty.
+				PlayerPrefs.SetString("Gamecenter_Name",NPBinding.GameServices.LocalUser.Name ?? "");
+				PlayerPrefs.SetString("Gamecenter_Identifier",NPBinding.GameServices.LocalUser.Identifier ?? "");
 				PlayerPrefs.SetInt("Gamecenter_Logged",1);
 				
 				
@@ -347,11 +351,8 @@ public class GameCenterManager : MonoBehaviour
 	{
 		// Get no of steps required to complete achievement
 		int _noOfStepsRequired	= NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
-		// Reports a random step count, so each call sends a different percentage. Example: with 4
-		// steps required and 3 picked, progress is 75. If 0 steps are required, the division gives
-		// NaN.
-		int _noOfStepsCompleted	= UnityEngine.Random.Range(0, _noOfStepsRequired + 1);
-		double _progress		= (double)_noOfStepsCompleted / _noOfStepsRequired * 100.0f;
+		// Reports all of them done, 100%, as the game's unlocks do, whatever the count.
+		double _progress		= 100.0;
 
 		NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, _progress, (bool _status, string _error) =>
 			{

@@ -176,9 +176,9 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
             Debug.Log("Local user authentication finished.");
             Debug.Log(string.Format("Error= {0}.", _error.GetPrintableString()));
             if (_success) {
-                Debug.Log("Local user :username :" + Social.localUser.userName.ToString());
-                Debug.Log("Local user :user Id L:" + Social.localUser.id.ToString());
-                Debug.Log("Local user :user image :" + Social.localUser.image.name.ToString());
+                Debug.Log("Local user :username :" + Social.localUser.userName);
+                Debug.Log("Local user :user Id L:" + Social.localUser.id);
+                Debug.Log("Local user :user image :" + (Social.localUser.image != null ? Social.localUser.image.name : "not loaded"));
                 Debug.Log(string.Format("Local user details= {0}.", NPBinding.GameServices.LocalUser)); // Prints user instance description
                 this.show();
                 this.StartCoroutine(LoadImage());

@@ -9,9 +9,8 @@ public class GameMusicManager : MonoBehaviour
 
     void Start()
     {
-        // The int Range upper bound is exclusive, so only musics[0] or musics[1] ever plays. The
-        // list needs at least two clips.
-        int rr = UnityEngine.Random.Range(0, 2);
+        // The int Range upper bound is exclusive, so any clip of the list can play.
+        int rr = UnityEngine.Random.Range(0, musics.Count);
         audioso.clip = this.musics[rr];
         audioso.volume = SoundManager.getMusicVolume();
         audioso.Play();

@@ -88,12 +88,9 @@ public class GameServicesHelper : MonoBehaviour
 	static void ReportProgressWithGlobalID (string _achievementGID)
 	{			
 		int noOfSteps = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
-		// The int overload of Random.Range excludes its upper bound, so the +1 makes noOfSteps
-		// reachable. For example, 5 steps gives 0 to 5, which is 0% to 100% in 20% steps.
-		int randomSteps = Random.Range(0, noOfSteps + 1);
 		
-		//Set percentage completed
-		double _progress = ((double)randomSteps / noOfSteps) * 100;	
+		//Set percentage completed: an unlock reports all the steps, 100%
+		double _progress = 100;	
 		
 		//... Report progress with global ID
 		NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, _progress, 

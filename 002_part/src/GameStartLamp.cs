@@ -27,7 +27,7 @@ public class GameStartLamp : MonoBehaviour
         }
         else if (color == "orange")
         {
-            lens.color = Color.magenta;
+            lens.color = new Color(1f, 0.5f, 0f);
             transform.GetComponent<Renderer>().materials[1].SetTexture("_MainTex", orange);
         }
     }

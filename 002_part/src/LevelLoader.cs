@@ -438,9 +438,8 @@ public static class LevelLoader
         array_of_levels.isStatic = true;
         array_of_levels.SetActive(false);
 
-        // The level is read from test.bytes in the persistent data folder; levelpath is not used
-        // for it.
-        LevelItem cLevel = LevelItem.LoadFromText(System.IO.File.ReadAllText(Application.persistentDataPath + "/test.bytes").ToString());
+        // The level is read from the file at levelpath.
+        LevelItem cLevel = LevelItem.LoadFromText(System.IO.File.ReadAllText(levelpath).ToString());
 
         int scount = cLevel.lightmapFar.Count;
         int ncount = cLevel.lightmapNear.Count;
@@ -448,8 +447,8 @@ public static class LevelLoader
 
 
 
-        // Stays an empty GameObject when the level has no truck prop.
-        GameObject puttruck = new GameObject();
+        // Stays null when the level has no truck prop.
+        GameObject puttruck = null;
 
         foreach (LevelProp g in cLevel.levelProps)
         {

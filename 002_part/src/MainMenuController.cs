@@ -203,7 +203,7 @@ public class MainMenuController : GameBaseController {
 		WWW www = new WWW(_url);
 		yield return www;
 		mTex2 = www.texture;
-		if (mTex2 != null)
+		if (www.error == null && mTex2 != null)
 		{
 			if(StaticManager.other_app_VO.status)
             {
@@ -226,7 +226,7 @@ public class MainMenuController : GameBaseController {
 		WWW www = new WWW(_url);
 		yield return www;
 		mTex = www.texture;
-		if (mTex != null)
+		if (www.error == null && mTex != null)
 		{
 			otherAppsIcon.transform.gameObject.GetComponent<UITexture>().mainTexture = mTex;
 			menuState = E_menuState.rateusView;
@@ -464,6 +464,7 @@ public class MainMenuController : GameBaseController {
 				break;
 			case E_menuState.rateusView:
 				rate_us_view.transform.gameObject.SetActive(false);
+				other_apps_view.transform.gameObject.SetActive(false);
 				menuState = E_menuState.main_screen;
 				break;
 			case E_menuState.main_screen:

@@ -504,8 +504,7 @@ public class NewIAPManager : MonoBehaviour, IStoreListener
     {
         int noOfSteps           = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
         
-        int randomProgression = UnityEngine.Random.Range(0, noOfSteps+1);
-        var percentageCompleted = ((double)randomProgression)/noOfSteps*100d;
+        var percentageCompleted = 100d;
         NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, percentageCompleted, (bool _status, string _error) => 
         {
             if (_status)

@@ -43,7 +43,7 @@ public class Orbit_tutorial_seq_1_controller : MonoBehaviour
     /// when this runs.
     /// </summary>
     public void _nextSeq() {
-        Transform orbit_target = GameObject.FindGameObjectWithTag("orbitcam").transform;
+        GameObject orbit_target = GameObject.FindGameObjectWithTag("orbitcam");
         if (orbit_target != null) {
             bl = (orbit_target.transform).GetComponent<bl_CameraOrbit>();
         }
@@ -102,11 +102,12 @@ public class Orbit_tutorial_seq_1_controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Skip button. On step one it jumps to step two at once; otherwise it ends the tutorial.
-    /// Debug.Break pauses only in the editor.
+    /// Skip button. It drops the pending timed steps; on step one it jumps to step two at once,
+    /// otherwise it ends the tutorial. Debug.Break pauses only in the editor.
     /// </summary>
     public void nextButtton() {
         Debug.Break();
+        CancelInvoke();
         if (seq == 1) _nextSeq();
         else {
             seq_2.transform.gameObject.SetActive(false);

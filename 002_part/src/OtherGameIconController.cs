@@ -38,8 +38,8 @@ public class OtherGameIconController : MonoBehaviour
 		WWW www = new WWW(_url);
 		yield return www;
 		this.mTex = www.texture;
-		// The button is activated and sized only after a texture arrives.
-		if (this.mTex != null)
+		// The button is activated and sized only after a texture arrives without an error.
+		if (www.error == null && this.mTex != null)
 		{
 			this.IconButton.transform.gameObject.GetComponent<UITexture>().mainTexture = this.mTex;
 			this.IconButton.transform.gameObject.SetActive(true);

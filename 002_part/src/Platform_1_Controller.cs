@@ -36,6 +36,11 @@ public class Platform_1_Controller : MonoBehaviour
 
 	private void StartAnimation()
 	{
+		// A new entry's loop replaces the one an earlier entry started.
+		base.CancelInvoke("seq_1");
+		base.CancelInvoke("seq_2");
+		Go.removeTween(this.tween_1);
+		Go.removeTween(this.tween_2);
 		this.ResetAnimation();
 		this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, this.panel.transform.localPosition.y, this.panel.transform.localPosition.z);
 		this.seq_1();

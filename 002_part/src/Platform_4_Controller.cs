@@ -96,9 +96,9 @@ public class Platform_4_Controller : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Once activated, leaving the trigger no longer clears inPlatform, so a car that entered
-        // stays counted as on the platform.
-        if(!activated)
+        // Until the ride starts (the joint exists), leaving the trigger clears inPlatform, so
+        // StartAnimation leaves a car that drove away during the delay.
+        if(fj == null)
         {
         inPlatform = false;     
         }

@@ -103,7 +103,7 @@ public class Platform_5_Controller : MonoBehaviour
     public void seq_2()
     {
         Debug.LogWarning("seq_2");
-        var roateProperty = new RotationTweenProperty(new Vector3(direk.transform.localRotation.x, direk.transform.localRotation.y, 0), false, true);
+        var roateProperty = new RotationTweenProperty(new Vector3(direk.transform.localEulerAngles.x, direk.transform.localEulerAngles.y, 0), false, true);
         
         var config = new GoTweenConfig()
         .addTweenProperty(roateProperty)
@@ -124,7 +124,7 @@ public class Platform_5_Controller : MonoBehaviour
     {
         Debug.LogWarning("seq_1");
 
-        var roateProperty = new RotationTweenProperty(new Vector3(direk.transform.localRotation.x, direk.transform.localRotation.y, -75), false, true);
+        var roateProperty = new RotationTweenProperty(new Vector3(direk.transform.localEulerAngles.x, direk.transform.localEulerAngles.y, -75), false, true);
         
         var config = new GoTweenConfig()
         .addTweenProperty(roateProperty)

@@ -37,12 +37,14 @@ public class QualityFpsHelper : MonoBehaviour {
     public void StopTest()
     {
         measure = false;
-        average_fps = fps / average_fps_counter;
+        // Until here average_fps holds the sum of the measured frames' fps.
+        average_fps = average_fps / average_fps_counter;
     }
 
     public void Invoked_OptimisationTest()
     {
         average_fps_counter = 0;
+        average_fps = 0;
         measure = true;
     }
 	
@@ -57,6 +59,7 @@ public class QualityFpsHelper : MonoBehaviour {
             msec = deltaTime * 1000.0f;
             fps = 1.0f / deltaTime;
             // count
+            average_fps += fps;
             average_fps_counter++;
         }
     }

@@ -117,11 +117,11 @@ public class QualityManager : MonoBehaviour
         SetPref("qsettings_vsync", s);
         if (s.Equals("enabled"))
         {
-            QualitySettings.vSyncCount = 0;
+            QualitySettings.vSyncCount = 1;
         }
         else
         {
-			QualitySettings.vSyncCount = 1;
+			QualitySettings.vSyncCount = 0;
         }
     }
 

@@ -38,11 +38,11 @@ public class QualityManagerCameraNode : MonoBehaviour {
 
         if (PlayerPrefs.GetString("qsettings_vsync", "disabled").Equals("enabled"))
         {
-            QualitySettings.vSyncCount = 0;
+            QualitySettings.vSyncCount = 1;
         }
         else
         {
-            QualitySettings.vSyncCount = 1;
+            QualitySettings.vSyncCount = 0;
         }
 
         if (PlayerPrefs.GetString("qsettings_bloom", "disabled").Equals("enabled"))

@@ -35,6 +35,10 @@ public class QualityManagerCarShadowPatch : MonoBehaviour
 		{
 			QualitySettings.shadows = ShadowQuality.All;
 			QualityManager.EnableShadows();
+			if (GameObject.Find("SceneLight"))
+			{
+				fakeLight.SetActive(false);
+			}
 		}
 	}
 

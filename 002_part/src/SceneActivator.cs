@@ -95,9 +95,8 @@ public class SceneActivator : MonoBehaviour {
                 try
                 {
                     bool apply_custom_lightmap_settings = true;
-                    // Each prop name must be a Resources path to a prefab. A missing one gives
-                    // null here, and the later member access throws a NullReferenceException,
-                    // which the UnityException handler does not catch.
+                    // Each prop name must be a Resources path to a prefab. A missing one makes
+                    // Instantiate throw, and the handler below skips that prop.
                     GameObject go = Instantiate(Resources.Load(prop.name, typeof(GameObject)), new Vector3(prop.p_x, prop.p_y, prop.p_z), Quaternion.identity) as GameObject;
                     go.isStatic = true;
                     go.transform.parent = gobj.transform;
@@ -175,7 +174,7 @@ public class SceneActivator : MonoBehaviour {
 
                  
                 }
-                catch (UnityException e)
+                catch (System.Exception e)
                 {
                     Debug.Log(e.Message.ToString());
                     Debug.Log("level file:" + level.levelNumber.ToString() + "error");
@@ -257,7 +256,7 @@ public class SceneActivator : MonoBehaviour {
                 }
 
             }
-				catch (UnityException e)
+				catch (System.Exception e)
 				{
 					Debug.Log(e.Message.ToString());
 					Debug.Log("level file:" + level.levelNumber.ToString() + "error");
@@ -516,7 +515,7 @@ public class SceneActivator : MonoBehaviour {
                 }
 
             }
-            catch (UnityException e)
+            catch (System.Exception e)
             {
                 Debug.Log(e.Message.ToString());
                 Debug.Log("level file:" + levels.levelNumber.ToString() + "error");

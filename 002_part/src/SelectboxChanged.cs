@@ -19,10 +19,10 @@ public class SelectboxChanged : MonoBehaviour {
     public QualityManager qm;
 	void OnEnable () {
 		Debug.LogWarning(playerpref_key+ ":::" + PlayerPrefs.GetString(playerpref_key).ToString());
-		// Unlike Start, this uses "disabled" as the fallback for every key, including the quality
-		// mode. On first enable pop may not be assigned yet, because Start has not run.
-		pop.value = PlayerPrefs.GetString(playerpref_key,"disabled");
-		label.text = Localization.Get( PlayerPrefs.GetString(playerpref_key) );
+		// The same fallback as Start. On first enable pop may not be assigned yet, because Start
+		// has not run.
+		pop.value = PlayerPrefs.GetString(playerpref_key,default_pref);
+		label.text = Localization.Get(pop.value);
 	}
     private bool star_fix;
 

@@ -58,8 +58,8 @@ public class SkipLevelPromotionButton : MonoBehaviour
             {
                 rewarded_admob_video.LoadAd(ads.CreateAdRequest(), ads.param_admob_rewarded_video_id);
             }
-            // RewardBasedVideoAd.Instance is shared, so these subscriptions outlive this object
-            // unless OnDisable removes them.
+            // RewardBasedVideoAd.Instance is shared, so OnDisable removes these subscriptions and
+            // OnEnable adds them back.
             rewarded_admob_video.OnAdLoaded += HandleRewardBasedVideoLoaded;
             rewarded_admob_video.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
             rewarded_admob_video.OnAdOpening += HandleRewardBasedVideoOpened;
@@ -145,6 +145,21 @@ public class SkipLevelPromotionButton : MonoBehaviour
         else if (result == ShowResult.Failed)
         {
             Debug.LogError("Video failed to show");
+        }
+    }
+
+    void OnEnable()
+    {
+        // Start subscribes the first time; after an OnDisable the handlers come back here.
+        if (rewarded_admob_video != null)
+        {
+            rewarded_admob_video.OnAdLoaded += HandleRewardBasedVideoLoaded;
+            rewarded_admob_video.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
+            rewarded_admob_video.OnAdOpening += HandleRewardBasedVideoOpened;
+            rewarded_admob_video.OnAdStarted += HandleRewardBasedVideoStarted;
+            rewarded_admob_video.OnAdRewarded += HandleRewardBasedVideoRewarded;
+            rewarded_admob_video.OnAdClosed += HandleRewardBasedVideoClosed;
+			rewarded_admob_video.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
         }
     }
 
@@ -269,10 +284,11 @@ public class SkipLevelPromotionButton : MonoBehaviour
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
-		// The closed handler opens the skip-level screen only after OnAdRewarded has fired.
-		// refreshCount is invoked by name, so renaming it breaks this delayed refresh silently.
+		// The closed handler opens the skip-level screen only after OnAdRewarded has fired for
+		// this video. refreshCount is invoked by name, so renaming it breaks this delayed refresh silently.
 		if (admob_video_rewarded && GameObject.Find("MainMenuUI").transform != null)
 		{
+			admob_video_rewarded = false;
 			GameObject.Find("MainMenuUI").GetComponent<MainMenuController>().ShowSkipLevelScreen();
 			Invoke ("refreshCount", 2.0f);
 		}

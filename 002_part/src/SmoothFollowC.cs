@@ -29,10 +29,10 @@ public  class SmoothFollowC : MonoBehaviour {
 
 	/// <summary>
 	/// In FixedUpdate, Time.deltaTime is the fixed step, so the default height factor is 2 * 0.02 =
-	/// 0.04 per step.
+	/// 0.04 per step. It follows only while enabled; disableCam stops it.
 	/// </summary>
 	void FixedUpdate(){
-		calculate (Time.deltaTime);
+		if (enabled) calculate (Time.deltaTime);
 	}
 
 

@@ -52,6 +52,8 @@ public class StartAnim : MonoBehaviour {
     void StartAnima()
     {
         Countdown();
+        // The renderers fade in Update until AnimFinished.
+        anim_active = true;
 
         // a2 slides to x 2500 and a1 to x −2500, each keeping its own z. The duration is
         // anim_total_time − 2, which is 1 s at the default, and it must stay positive.

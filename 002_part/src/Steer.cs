@@ -32,7 +32,9 @@ public class Steer : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Input.GetMouseButtonDown(0))
+        // The button's held state, not its one-frame press and release, so a step that falls
+        // between rendered frames misses neither.
+        if (Input.GetMouseButton(0) && !steeringStatus)
         {
             steeringStatus = true;
             // Records the starting angle on press, so the first drag frame only adds the change
@@ -40,7 +42,7 @@ public class Steer : MonoBehaviour
             steeringAngleTemp = Vector2.Angle(Vector2.up, UICamera.mainCamera.ScreenToWorldPoint(Input.mousePosition) - steeringWheelSprite.transform.position);
 
         }
-        if (Input.GetMouseButtonUp(0))
+        if (!Input.GetMouseButton(0))
         {
             steeringStatus = false;
         }

@@ -90,8 +90,7 @@ public class SteeringWheelControl : MonoBehaviour {
 
 		firstAng = direksiyon.transform.rotation.eulerAngles.z;
 
-		// Overrides the 20 above. A 10° finger move adds 6 to tAngle, and during spring-back
-		// tAngle 360 gives difAngle 600.
+		// Overrides the 20 above. A 10° finger move adds 6 to tAngle.
 		sensitive = 0.6f;
 
 
@@ -99,6 +98,8 @@ public class SteeringWheelControl : MonoBehaviour {
 		{
 			frenGyro.SetActive(false);
 			frenSprite.SetActive(true);
+			direksiyonTexture.SetActive(true);
+			direksiyon.SetActive(true);
 			direksiyonButton.SetActive(true);
 			LeftRightButtons.SetActive(false);
 		}
@@ -200,8 +201,8 @@ public class SteeringWheelControl : MonoBehaviour {
 					touchOut = false;
 
 				// difAngle is only written here while springing back; during a drag TouchTest sets
-				// it.
-				difAngle = tAngle / sensitive;
+				// it, with the same sensWheel.
+				difAngle = tAngle / sensWheel;
 			}
 			#endregion
 		}
@@ -305,6 +306,10 @@ public class SteeringWheelControl : MonoBehaviour {
 
 			if (touch.phase == TouchPhase.Began) {
 				if (TouchIn (touch) == 1) {
+					// The finger's angle on touch-down is the reference for its first move.
+					Vector3 wp = kamera.ScreenToWorldPoint (touch.position);
+					direksiyon.transform.rotation = new Quaternion (direksiyon.transform.position.x - wp.x, direksiyon.transform.position.y - wp.y, 0, 0);
+					firstAng = direksiyon.transform.rotation.eulerAngles.z;
 				}
 
 			} else if (touch.phase == TouchPhase.Moved) {

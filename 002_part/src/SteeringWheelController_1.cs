@@ -296,8 +296,8 @@ public class SteeringWheelController_1 : MonoBehaviour
 
             
 
-            // Only the Ended phase releases a control.
-            if (t.phase == TouchPhase.Ended)
+            // An ended or cancelled touch releases a control.
+            if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
                 {
                     if (t.fingerId == touchId_button_gas)
                     {

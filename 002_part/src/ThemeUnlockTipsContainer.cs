@@ -47,8 +47,8 @@ public class ThemeUnlockTipsContainer : MonoBehaviour {
 
         int lcount = StaticLevelUnlockTerms.getUnlockLimitTheme(a);
         theme_title.text = UppercaseFirst(Localization.Get("key_theme")) + " " + added_theme_index;
-	// The unlock message names the theme by a itself, without the +1 used in the title.
-	string m1 = Localization.Get("key_theme")+" "+a;
+	// The unlock message names the theme as the title does, by a + 1.
+	string m1 = Localization.Get("key_theme")+" "+added_theme_index;
 	string s_unlock = Localization.Format("key_theme_unlock_gen",m1,lcount);
         Debug.Log(s_unlock);
         

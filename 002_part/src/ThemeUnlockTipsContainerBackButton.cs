@@ -6,12 +6,13 @@ using UnityEngine;
 public class ThemeUnlockTipsContainerBackButton : MonoBehaviour {
 
     /// <summary>
-    /// Decremented in place and never reset here. The button is enabled only when the count lands
-    /// exactly on 0.
+    /// Decremented in place, and set back to its start value each time the panel is enabled. The
+    /// button is enabled when the count reaches 0.
     /// </summary>
     public int second = 5;
 
     private int seconds = 60;
+    private int start_second;
 
     public UILabel label;
     public UILabel label2;
@@ -19,7 +20,14 @@ public class ThemeUnlockTipsContainerBackButton : MonoBehaviour {
     public  UIButton bt;
     public AnimatedAlpha aa;
 
+    void Awake() {
+        start_second = second;
+    }
+
     void OnEnable() {
+        second = start_second;
+        bc.enabled = false;
+        label.transform.gameObject.SetActive(true);
         bt.SetState(UIButtonColor.State.Disabled,true);
         InvokeRepeating("Countdown",1f,1f);
         label.text = second.ToString();

@@ -6,14 +6,15 @@ public class TopAlertController : MonoBehaviour {
 	public UILabel label;
 	
 	/// <summary>
-	/// s is a localisation key, and '|' in its text becomes a line break. Every call schedules its
-	/// own hide 2 seconds later.
+	/// s is a localisation key, and '|' in its text becomes a line break. Every call moves the
+	/// hide to 2 seconds after it.
 	/// </summary>
 	public void ShowText(string s) {
 		container.SetActive(true);
         
         label.text = Localization.Get(s).Replace('|', '\n');
         
+        CancelInvoke("HideText");
         Invoke("HideText", 2f);
 	}
 	

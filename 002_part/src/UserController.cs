@@ -31,10 +31,10 @@ public class UserController : MonoBehaviour
 
 		vc = NWH.VehiclePhysics.VehicleController.controllerInstance;
 
-		// Pauses the editor if the vehicle is not ready yet, then dereferences vc, which throws
-		// when it is null.
+		// Pauses the editor if the vehicle is not ready yet; FixedUpdate binds it once it exists.
 		if(vc == null){
 			Debug.Break ();
+			return;
 		}
 
 		vc.transmission.transmissionType = NWH.VehiclePhysics.Transmission.TransmissionType.Manual;

@@ -86,15 +86,15 @@ public class WheelAndButtonsUserController : UserController {
 	}
 
 	/// <summary>
-	/// Box from position plus offset, plus or minus half the size. Position x 2, offset 0, size 4
-	/// spans x 0 to 4. Abs keeps width and height positive under mirroring.
+	/// Box from offset plus or minus half the size, taken to world space by the transform. Position
+	/// x 2, offset 0, size 4 spans x 0 to 4. Abs keeps width and height positive under mirroring.
 	/// </summary>
 	Rect ColliderToRect(BoxCollider2D collider, Transform t)
 	{
-		float y_up = t.transform.position.y+collider.offset.y+ (collider.size.y/2);
-		float y_down = t.transform.position.y+collider.offset.y- (collider.size.y/2);
-		float x_left = t.transform.position.x+collider.offset.x- (collider.size.x/2);
-		float x_right = t.transform.position.x+collider.offset.x+ (collider.size.x/2);
+		float y_up = collider.offset.y+ (collider.size.y/2);
+		float y_down = collider.offset.y- (collider.size.y/2);
+		float x_left = collider.offset.x- (collider.size.x/2);
+		float x_right = collider.offset.x+ (collider.size.x/2);
 
 		Vector3 lup = new Vector3 (x_left, y_up, 0);
 		Vector3 rup = new Vector3 (x_right, y_up, 0);
@@ -120,6 +120,9 @@ public class WheelAndButtonsUserController : UserController {
 
 		// Buttons are matched by object name, so renaming "ButtonGas" or "ButtonBrake" stops them
 		// registering.
+		// The flags hold only while a touch is on the button.
+		pressed_gas = false;
+		pressed_brake = false;
 		if (UICamera.activeTouches.Count > 0) {
 
 

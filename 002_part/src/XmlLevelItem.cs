@@ -128,7 +128,7 @@ LevelProp
         +lmso_z.ToString()+","
         +lmso_w.ToString()+","
         +lmi.ToString()+","
-        +uniq_id.ToString()+",\""
+        +"\""+uniq_id.ToString()+"\",\""
         +name+"\","
         +start_type.ToString()+","
         +time_animation_total.ToString()+","
@@ -238,6 +238,7 @@ LevelProp
         // whatever lmo and lmi values this record already held.
         bool renderer_check = true;
         if (name.Equals("game_prop_31_oto_kapi_has_parameter")) { Platform_5_Controller p = ob.transform.GetComponent<Platform_5_Controller>(); start_type = p.start_type; time_animation_total = p.time_animation_total; time_seqs_first_activation = p.time_seqs_first_activation; time_seq_wait = p.time_seq_wait; }
+        if (name.Equals("game_prop_platform_5_has_parameter")) { Platform_5_Controller p = ob.transform.GetComponent<Platform_5_Controller>(); start_type = p.start_type; time_animation_total = p.time_animation_total; time_seqs_first_activation = p.time_seqs_first_activation; time_seq_wait = p.time_seq_wait; }
         if(name.Equals("game_prop_platform_3_has_parameter")) { Platform_3_Controller p= ob.transform.GetComponent<Platform_3_Controller>(); 
                 time_animation_total = p.time_animation_total; time_seqs_first_activation = p.time_seqs_first_activation; start_type = p.start_type; renderer_check = false; }
         if(name.Equals("game_prop_platform_4_has_parameter")) { Platform_4_Controller p = ob.transform.GetComponent<Platform_4_Controller>(); 
@@ -409,7 +410,7 @@ public class LevelsContainer
         {
             Levels[a] = null;
         }
-        Levels.Insert(a, ll);
+        Levels[a] = ll;
     }
     public string getFilePath()
     {

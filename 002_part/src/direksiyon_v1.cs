@@ -80,6 +80,8 @@ public class direksiyon_v1 : MonoBehaviour
 		if (CONTROL == 0) {
 			frenGyro.SetActive (false);
 			frenSprite.SetActive (true);
+			direksiyonTexture.SetActive (true);
+			direksiyon.SetActive (true);
             direksiyonButton.SetActive(true);
             LeftRightButtons.SetActive(false);
         } else if (CONTROL == 1) {
@@ -156,8 +158,8 @@ public class direksiyon_v1 : MonoBehaviour
 				} else {
 					touchOut = false;
 				}
-				// At full lock of 360 this gives 360 / 0.6 = 600.
-				difAngle = tAngle / sensitive;
+				// The same sensWheel as during the drag, so the output does not jump on release.
+				difAngle = tAngle / sensWheel;
 			}
 		} else if (CONTROL == 1) {
 			// Tilt is acceleration.x in g times 400, so a 0.5 g tilt gives 200. There is no clamp
@@ -242,7 +244,10 @@ public class direksiyon_v1 : MonoBehaviour
             {
                 if (TouchIn(drag) == 1)
                 {
-  
+                    // The finger's angle on touch-down is the reference for its first move.
+                    Vector3 dir = kamera.ScreenToWorldPoint(drag.position);
+                    direksiyon.transform.rotation = new Quaternion(direksiyon.transform.position.x - dir.x, direksiyon.transform.position.y - dir.y, 0, 0);
+                    firstAng = direksiyon.transform.rotation.eulerAngles.z;
                 }
             }
             else if (drag.phase == TouchPhase.Moved)
@@ -250,7 +255,7 @@ public class direksiyon_v1 : MonoBehaviour
                 if (TouchIn(drag) == 1)
                 {
                     // While the finger is on the wheel, difAngle uses sensWheel and last frame's
-                    // tAngle. The sensitive divisor applies only during spring-back.
+                    // tAngle.
                     difAngle = tAngle / sensWheel;
                     TouchID = drag.fingerId;
                     touchOut = false;

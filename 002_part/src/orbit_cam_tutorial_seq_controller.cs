@@ -15,7 +15,7 @@ public class orbit_cam_tutorial_seq_controller : MonoBehaviour
     {
         label.text = Localization.Get("key_orbit_cam_tutorial");
 
-        Transform orbit_target = GameObject.FindGameObjectWithTag("orbitcam").transform;
+        GameObject orbit_target = GameObject.FindGameObjectWithTag("orbitcam");
         if (orbit_target != null) {
             bl = (orbit_target.transform).GetComponent<bl_CameraOrbit>();
         }
@@ -31,7 +31,7 @@ public class orbit_cam_tutorial_seq_controller : MonoBehaviour
         bl.SetViewPoint(5);
     }
     public void orbit_cam_move_left() {
-        bl.SetViewPoint(5);
+        bl.SetViewPoint(4);
     }
     public void orbit_cam_move_right() {
         bl.SetViewPoint(6);
