@@ -149,6 +149,11 @@ public class InLevelTests : GameTest
 		Assert.Equal("countdown_1", countdown.sprite.name);
 		Run("un" + Enter("platform_1"), Enter("platform_4"), "seconds 4.5");
 		Assert.Equal(3.35f, car.position.x, 2);
+		Run("load Scenes/0/0_2", "seconds 5", Enter("platform_4"), "seconds 1", "un" + Enter("platform_4"));
+		car = GameObject.Find("game_truck_coop").transform;
+		float x = car.position.x;
+		Run("seconds 4");
+		Assert.Equal(x, car.position.x, 2);
 
 		Run("trigger car_collider game_finish", "frames 30");
 		var cone = Part("game_prop_30_start_stop_isildak", "light_cone");
@@ -227,6 +232,16 @@ public class InLevelTests : GameTest
 		Assert.Equal((true, "E"), (orbit.enabled, Get<OrbitUIHelper>("button_free_rotate").label.text));
 		Run("click button_free_rotate");
 		Assert.Equal((false, "D"), (orbit.enabled, Get<OrbitUIHelper>("button_free_rotate").label.text));
+
+		// Skipped during step two: the zoom steps still to come don't run.
+		PlayerPrefs.SetInt("orbitCamTutorial", 0);
+		Run("load Scenes/0/0_0", "seconds 5", "click button_camera_8", "seconds 12");
+		Assert.True(Active("orbit_step_2"));
+		Run("click button_orbit_skip");
+		int skipped = output.ToString().Length;
+		Run("seconds 5");
+		Assert.DoesNotContain("CameraOrbit: view point", output.ToString().Substring(skipped));
+		Assert.False(Active("orbit_tutorial_steps"));
 	}
 
 	[Fact]

@@ -241,6 +241,11 @@ public class MainMenuTests : GameTest
 		Assert.Equal("hi_body_0", body.material.name);
 		Assert.True(body.receiveShadows);
 		Assert.Equal(ShadowQuality.All, QualitySettings.shadows);
+		Run("send popup_vsync ValueHook Set enabled", "click button_apply_quality");
+		Assert.Equal(1, QualitySettings.vSyncCount);
+		QualitySettings.vSyncCount = 0;
+		Run("load anamenu", "frames 5");
+		Assert.Equal(1, QualitySettings.vSyncCount);
 	}
 
 	[Fact]
