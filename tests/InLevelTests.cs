@@ -97,7 +97,13 @@ public class InLevelTests : GameTest
 	public void TheCameraButtonCyclesTheCamerasTheChoiceSurvivesARetryAndTheInteriorCameraShowsTheInterior()
 	{
 		OpenLevel(0, 0);
-		Assert.Same(GameObject.Find("game_truck_coop").transform, Get<SmoothFollowC>("camera_1").target);
+		var follow = Get<SmoothFollowC>("camera_1");
+		Assert.Same(GameObject.Find("game_truck_coop").transform, follow.target);
+		follow.disableCam();
+		Vector3 at = follow.transform.position;
+		follow.target.position += new Vector3(0, 0, 5);
+		Run("frames 10");
+		Assert.Equal(at, follow.transform.position);
 		string[] clicks = { "camera_2", "camera_3", "camera_4", "camera_1", "camera_2", "camera_3" };
 		foreach (var cam in clicks)
 		{
@@ -147,6 +153,8 @@ public class InLevelTests : GameTest
 		Assert.Equal(("countdown_5", Color.green), (countdown.sprite.name, countdown.color));
 		Run("un" + Enter("platform_1"), Enter("platform_1"), "seconds 0.3");
 		Assert.Equal("countdown_1", countdown.sprite.name);
+		Run("seconds 3.7");
+		Assert.Equal(1.41f, Part("game_prop_platform_1_has_parameter", "panel").transform.localPosition.z, 2);
 		Run("un" + Enter("platform_1"), Enter("platform_4"), "seconds 4.5");
 		Assert.Equal(3.35f, car.position.x, 2);
 		Run("load Scenes/0/0_2", "seconds 5", Enter("platform_4"), "seconds 1", "un" + Enter("platform_4"));
