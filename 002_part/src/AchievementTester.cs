@@ -26,7 +26,6 @@ public class AchievementTester : MonoBehaviour
 
 	private void ReportProgressWithGlobalID(string _achievementGID)
 	{
-		int aSteps = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
 		// Reports all the steps done, 100 percent, as the game's unlocks do.
 		double _progress = 100.0;
 		// The callback logs the outcome; success also logs the percentage sent.

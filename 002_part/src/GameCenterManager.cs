@@ -349,9 +349,7 @@ public class GameCenterManager : MonoBehaviour
 
 	private void ReportProgressWithGlobalID(string _achievementGID)
 	{
-		// Get no of steps required to complete achievement
-		int _noOfStepsRequired	= NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
-		// Reports all of them done, 100%, as the game's unlocks do, whatever the count.
+		// Reports the achievement complete, 100%, as the game's unlocks do.
 		double _progress		= 100.0;
 
 		NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, _progress, (bool _status, string _error) =>

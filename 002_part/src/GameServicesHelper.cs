@@ -87,8 +87,6 @@ public class GameServicesHelper : MonoBehaviour
 		
 	static void ReportProgressWithGlobalID (string _achievementGID)
 	{			
-		int noOfSteps = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
-		
 		//Set percentage completed: an unlock reports all the steps, 100%
 		double _progress = 100;	
 		

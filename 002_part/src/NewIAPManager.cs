@@ -502,8 +502,6 @@ public class NewIAPManager : MonoBehaviour, IStoreListener
 
      static void ReportProgressWithGlobalID (string _achievementGID)
     {
-        int noOfSteps           = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement(_achievementGID);
-        
         var percentageCompleted = 100d;
         NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, percentageCompleted, (bool _status, string _error) => 
         {

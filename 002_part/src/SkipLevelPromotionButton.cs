@@ -58,15 +58,9 @@ public class SkipLevelPromotionButton : MonoBehaviour
             {
                 rewarded_admob_video.LoadAd(ads.CreateAdRequest(), ads.param_admob_rewarded_video_id);
             }
-            // RewardBasedVideoAd.Instance is shared, so OnDisable removes these subscriptions and
-            // OnEnable adds them back.
-            rewarded_admob_video.OnAdLoaded += HandleRewardBasedVideoLoaded;
-            rewarded_admob_video.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
-            rewarded_admob_video.OnAdOpening += HandleRewardBasedVideoOpened;
-            rewarded_admob_video.OnAdStarted += HandleRewardBasedVideoStarted;
-            rewarded_admob_video.OnAdRewarded += HandleRewardBasedVideoRewarded;
-            rewarded_admob_video.OnAdClosed += HandleRewardBasedVideoClosed;
-			rewarded_admob_video.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
+            // RewardBasedVideoAd.Instance is shared, so OnEnable subscribes the handlers (here, and
+            // after each OnDisable removed them).
+            OnEnable();
             
             // An ad that loaded earlier may not raise OnAdLoaded again, so the button is enabled
             // here directly.
@@ -150,7 +144,7 @@ public class SkipLevelPromotionButton : MonoBehaviour
 
     void OnEnable()
     {
-        // Start subscribes the first time; after an OnDisable the handlers come back here.
+        // Before Start there is no video ad yet; Start calls this once it has one.
         if (rewarded_admob_video != null)
         {
             rewarded_admob_video.OnAdLoaded += HandleRewardBasedVideoLoaded;

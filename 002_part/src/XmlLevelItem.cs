@@ -406,10 +406,6 @@ public class LevelsContainer
 
     public void Replace(int a, LevelItem ll)
     {
-        if (Levels[a] != null)
-        {
-            Levels[a] = null;
-        }
         Levels[a] = ll;
     }
     public string getFilePath()
