@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using VoxelBusters.Utility;
 
@@ -15,12 +14,12 @@ public class AchievementTester : MonoBehaviour
 	{
 		if (Input.GetKeyUp(KeyCode.T))
 		{
-			this.ReportProgressWithGlobalID("theme_2_unlocked");
+			ReportProgressWithGlobalID("theme_2_unlocked");
 		}
 
 		if (Input.GetKeyUp(KeyCode.Y))
 		{
-			this.ReportProgressWithGlobalID("theme_3_unlocked");
+			ReportProgressWithGlobalID("theme_3_unlocked");
 		}
 	}
 
@@ -31,15 +30,15 @@ public class AchievementTester : MonoBehaviour
 		// The callback logs the outcome; success also logs the percentage sent.
 		NPBinding.GameServices.ReportProgressWithGlobalID(_achievementGID, _progress, delegate(bool _status, string _error)
 		{
-			if (Convert.ToBoolean(_status))
+			if (_status)
 			{
-				this.AddNewResult(string.Format("Request to report progress of achievement with GID= {0} finished successfully.", _achievementGID));
-				this.AppendResult(string.Format("Percentage completed= {0}.", _progress));
+				AddNewResult(string.Format("Request to report progress of achievement with GID= {0} finished successfully.", _achievementGID));
+				AppendResult(string.Format("Percentage completed= {0}.", _progress));
 			}
 			else
 			{
-				this.AddNewResult(string.Format("Request to report progress of achievement with GID= {0} failed.", _achievementGID));
-				this.AppendResult(string.Format("Error= {0}.", _error.GetPrintableString()));
+				AddNewResult(string.Format("Request to report progress of achievement with GID= {0} failed.", _achievementGID));
+				AppendResult(string.Format("Error= {0}.", _error.GetPrintableString()));
 			}
 		});
 	}
