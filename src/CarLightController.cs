@@ -120,7 +120,7 @@ public class CarLightController : MonoBehaviour
 	{
 		foreach (GameObject left_signal in left_signals)
 		{
-			left_signal.SetActive(value: true);
+			left_signal.SetActive(true);
 		}
 	}
 
@@ -128,7 +128,7 @@ public class CarLightController : MonoBehaviour
 	{
 		foreach (GameObject left_signal in left_signals)
 		{
-			left_signal.SetActive(value: false);
+			left_signal.SetActive(false);
 		}
 	}
 
@@ -136,7 +136,7 @@ public class CarLightController : MonoBehaviour
 	{
 		foreach (GameObject right_signal in right_signals)
 		{
-			right_signal.SetActive(value: true);
+			right_signal.SetActive(true);
 		}
 	}
 
@@ -144,7 +144,7 @@ public class CarLightController : MonoBehaviour
 	{
 		foreach (GameObject right_signal in right_signals)
 		{
-			right_signal.SetActive(value: false);
+			right_signal.SetActive(false);
 		}
 	}
 
