@@ -173,7 +173,7 @@ public class AdNetworkController : MonoBehaviour
         }
     }
     //base check vline
-    public bool getLoadStatus(string h)
+    public bool getLoadStatus(string network)
     {
 
         if (this.ads_sim == true)
@@ -181,32 +181,32 @@ public class AdNetworkController : MonoBehaviour
             return true;
         }
 
-        if (h.Equals("admob") && admob_interstitial.IsLoaded())
+        if (network.Equals("admob") && admob_interstitial.IsLoaded())
         {
             return true;
         }
 
-        if (h.Equals("heyzap") && HZInterstitialAd.isAvailable("default"))
+        if (network.Equals("heyzap") && HZInterstitialAd.isAvailable("default"))
         {
             return true;
         }
 
-        if (h.Equals("unity_ads"))
+        if (network.Equals("unity_ads"))
         {
             return Advertisement.IsReady();
         }
 
-        if (h.Equals("appnext_REWARDED"))
+        if (network.Equals("appnext_REWARDED"))
         {
             return true;
         }
 
-        if (h.Equals("appnext_INTERSTITIAL"))
+        if (network.Equals("appnext_INTERSTITIAL"))
         {
             return true;
         }
 
-        if (h.Equals("appnext_FULL_SCREEN"))
+        if (network.Equals("appnext_FULL_SCREEN"))
         {
             return true;
         }
@@ -1121,9 +1121,9 @@ public class AdNetworkController : MonoBehaviour
         {
             for (int i = 0; i < intersitial_networks.Count; i++)
             {
-                string a = (string)intersitial_networks[i];
-                InitTo(a);
-                if (a.Equals("appnext"))
+                string network = (string)intersitial_networks[i];
+                InitTo(network);
+                if (network.Equals("appnext"))
                 {
                     this.app_next_init = true;
                 }
@@ -1414,7 +1414,7 @@ public class AdNetworkController : MonoBehaviour
                 }
 
                 //permit fail tutorial
-                if (((bool)data["ft"].AsBool) == true)
+                if (data["ft"].AsBool == true)
                 {
                     status_fail_tutorial = true;
                 }
@@ -1458,13 +1458,13 @@ public class AdNetworkController : MonoBehaviour
                     {
                         for (int i = 0; i < other_games_bundles.Count; i++)
                         {
-                            String e = (string)other_games_bundles[i];
+                            String appBundle = (string)other_games_bundles[i];
 
-                            if (!checkAppInstall(e))
+                            if (!checkAppInstall(appBundle))
                             {
-                                this.otherAppBundle = e;
+                                this.otherAppBundle = appBundle;
                                 this.otherAppName = other_games_names[i].ToString().Replace("\"", "");
-                                this.otherAppIcon = other_games_bundles_icon_root.ToString().Replace("\"", "") + e + ".png";
+                                this.otherAppIcon = other_games_bundles_icon_root.ToString().Replace("\"", "") + appBundle + ".png";
                                 this.otherAppMarketLink = other_games_bundles_link[i].ToString().Replace("\"", "");
                                 break;
                             }
@@ -1495,12 +1495,12 @@ public class AdNetworkController : MonoBehaviour
                     {
                         for (int i = 0; i < other_games_banner_bundles.Count; i++)
                         {
-                            String c = (string)other_games_banner_bundles[i];
+                            String bannerBundle = (string)other_games_banner_bundles[i];
 
-                            if (!checkAppInstall(c))
+                            if (!checkAppInstall(bannerBundle))
                             {
-                                this.otherAppBannerBundle = c;
-                                this.otherAppBanner = other_games_banner_bundles_icon_root.ToString().Replace("\"", "") + c + "_banner.png";
+                                this.otherAppBannerBundle = bannerBundle;
+                                this.otherAppBanner = other_games_banner_bundles_icon_root.ToString().Replace("\"", "") + bannerBundle + "_banner.png";
                                 this.otherAppBanner_width = other_games_banner_widths[i].AsInt;
                                 this.otherAppBanner_height = other_games_banner_heights[i].AsInt;
                                 this.otherAppMarketBannerLink = other_games_banner_bundles_link[i].ToString().Replace("\"", "");
@@ -1554,7 +1554,7 @@ public class AdNetworkController : MonoBehaviour
                 }
 
                 //global statistics
-                bool gstat = (bool)data["gstat"].AsBool;
+                bool gstat = data["gstat"].AsBool;
                 if (data["gstat_uri"].AsBool)
                 {
                     string url = data["gstat_url"].ToString().Replace("\"", "");
@@ -1646,11 +1646,11 @@ public class AdNetworkController : MonoBehaviour
                         {
                             string ne = (string)this.intersitial_networks[r];
                             networks.Add(ne);
-                            int ny = this.intersitial_networks_weight[r].AsInt;
+                            int weight = this.intersitial_networks_weight[r].AsInt;
                             // A network listed twice keeps its last weight.
-                            if (ny > 0)
+                            if (weight > 0)
                             {
-                                this.networks_weight[ne] = ny;
+                                this.networks_weight[ne] = weight;
                                 this.networks_weight_index[ne] = 0;
                             }
                             else
