@@ -59,15 +59,15 @@ public class CameraPosManager : MonoBehaviour
     /// <summary>
     /// Remembers the requested view for the delayed highlight call.
     /// </summary>
-    private int _a = -1;
+    private int frame_index = -1;
 
     void activate_it ()
     {
         Debug.Log("Active It " + gameObject.name);
-        cerceveler[_a].transform.gameObject.SetActive(true);
+        cerceveler[frame_index].transform.gameObject.SetActive(true);
     }
 
-	public void setPos (int a)
+	public void setPos (int index)
 	{
 		// Requests made during a move are ignored until Update sees the camera within 0.03 units.
 		if (calculate == true) {
@@ -81,8 +81,8 @@ public class CameraPosManager : MonoBehaviour
             q.transform.gameObject.SetActive(false);
         }
 
-        pos_index = a;
-        _a = a;
+        pos_index = index;
+        frame_index = index;
         Invoke("activate_it", 1f);
 	}
 
