@@ -61,11 +61,11 @@ public class CarReverseSensor : MonoBehaviour
     /// <summary>
     /// Marks one slot, then sends both full lists; the UI shows the highest set index on each side.
     /// </summary>
-    public void setEnable(bool left, int a){
+    public void setEnable(bool left, int slot){
         if(left){
-            leftSensors[a] = true;
+            leftSensors[slot] = true;
         } else {
-            rightSensors[a] = true;
+            rightSensors[slot] = true;
         }
         CarReverseSensorUIController.controllerInstance.UpdateUI(leftSensors, rightSensors);
     }
@@ -77,11 +77,11 @@ public class CarReverseSensor : MonoBehaviour
         CarReverseSensorUIController.controllerInstance.UpdateUI(true, leftSensors, rightSensors);
     }
 
-    public void setDisable(bool left, int a){
+    public void setDisable(bool left, int slot){
         if(left){
-            leftSensors[a] = false;
+            leftSensors[slot] = false;
         } else {
-            rightSensors[a] = false;
+            rightSensors[slot] = false;
         }
         CarReverseSensorUIController.controllerInstance.UpdateUI(leftSensors, rightSensors);
     }

@@ -79,32 +79,32 @@ public class CarReverseSensorUIController : MonoBehaviour
     /// </summary>
     public void UpdateUI(List<bool> left, List<bool> right)
     {
-        int a, b, c, d;
+        int highestLeft, highestRight, leftIndex, rightIndex;
 
-        c = 0;
-        a = 0;
+        leftIndex = 0;
+        highestLeft = 0;
         foreach (var el in left)
         {
             if (el == true)
             {
-                a = c;
+                highestLeft = leftIndex;
             }
-            ++c;
+            ++leftIndex;
         }
 
-        d = 0;
-        b = 0;
+        rightIndex = 0;
+        highestRight = 0;
         foreach (var el in right)
         {
             if (el == true)
             {
-                b = d;
+                highestRight = rightIndex;
             }
-            ++d;
+            ++rightIndex;
         }
 
-        _left = a;
-        _right = b;
+        _left = highestLeft;
+        _right = highestRight;
 
         // This is needed because the loops leave 0 when nothing is set, which would look like a
         // detection at slot 0.
@@ -206,9 +206,9 @@ public class CarReverseSensorUIController : MonoBehaviour
     /// Restarts playback only when the clip changes, so a steady range keeps playing without
     /// restarting.
     /// </summary>
-    private void setSound(int a){
+    private void setSound(int slot){
 
-        if(a == 0 || a == 1 || a == 2){
+        if(slot == 0 || slot == 1 || slot == 2){
             if(beep.clip != beep_1){
                 if(beep.isPlaying){
                     beep.Stop();
@@ -218,7 +218,7 @@ public class CarReverseSensorUIController : MonoBehaviour
             }
         }
 
-        if (a == 3 || a == 4)
+        if (slot == 3 || slot == 4)
         {
             if (beep.clip != beep_2)
             {
@@ -231,7 +231,7 @@ public class CarReverseSensorUIController : MonoBehaviour
                 beep.Play();
             }
         }
-        if (a == 5)
+        if (slot == 5)
         {
             if (beep.clip != beep_3)
             {
@@ -245,7 +245,7 @@ public class CarReverseSensorUIController : MonoBehaviour
             }
         }
 
-        if (a == 6)
+        if (slot == 6)
         {
             if (beep.clip != beep_4)
             {
@@ -264,39 +264,39 @@ public class CarReverseSensorUIController : MonoBehaviour
     /// Maps the index to the shown distance: 0 gives "1.0", 3 gives "0.6", 6 gives "0.0"; any other
     /// value stays "-.-".
     /// </summary>
-    private string getText(int a){
+    private string getText(int slot){
         string text = "-.-";
 
-        if(a == 0){
+        if(slot == 0){
             text = "1.0";
         }
 
-        if (a == 1)
+        if (slot == 1)
         {
             text = "0.9";
         }
 
-        if (a == 2)
+        if (slot == 2)
         {
             text = "0.8";
         }
 
-        if (a == 3)
+        if (slot == 3)
         {
             text = "0.6";
         }
 
-        if (a == 4)
+        if (slot == 4)
         {
             text = "0.4";
         }
 
-        if (a == 5)
+        if (slot == 5)
         {
             text = "0.2";
         }
 
-        if (a == 6)
+        if (slot == 6)
         {
             text = "0.0";
         }
@@ -312,18 +312,18 @@ public class CarReverseSensorUIController : MonoBehaviour
     /// Colour bands are 0-2 green, 3-4 yellow and 5-6 red; setSound splits 5 and 6 into separate
     /// clips.
     /// </summary>
-    private Color GetColor(int a){
+    private Color GetColor(int slot){
         Color c = passiveColor;
-        if (a == 0 || a == 1 || a == 2){
+        if (slot == 0 || slot == 1 || slot == 2){
             c = Color.green;
         }
 
-        if (a == 3 || a == 4)
+        if (slot == 3 || slot == 4)
         {
             c = Color.yellow;
         }
 
-        if (a == 5 || a == 6)
+        if (slot == 5 || slot == 6)
         {
             c = Color.red;
         }
