@@ -60,7 +60,7 @@ public class CarSpawner : MonoBehaviour {
 		}
 
 		// The spawn uses the spawner's local position and rotation.
-		GameObject car = Instantiate (Resources.Load(carPrefabName, typeof(GameObject)),new Vector3 (transform.localPosition.x,transform.localPosition.y,transform.localPosition.z),transform.localRotation, transform.parent) as GameObject;
+		GameObject car = Instantiate (Resources.Load(carPrefabName, typeof(GameObject)),transform.localPosition,transform.localRotation, transform.parent) as GameObject;
 		car.transform.parent = this.transform.parent;
 		// Position is reset afterwards to the spawner's world position.
 		car.transform.position = transform.position;
@@ -86,15 +86,15 @@ public class CarSpawner : MonoBehaviour {
             
 		}
 
-		GameObject managerObjectTemp2 = GameObject.FindGameObjectWithTag("GameCameraSelector");
+		GameObject cameraSelectorObject = GameObject.FindGameObjectWithTag("GameCameraSelector");
 
-		if(managerObjectTemp2 != null)
+		if(cameraSelectorObject != null)
 		{
-			GameCameraSelector gs = managerObjectTemp2.transform.GetComponent<GameCameraSelector> ();
+			GameCameraSelector cameraSelector = cameraSelectorObject.transform.GetComponent<GameCameraSelector> ();
                
-			if (gs!= null)
+			if (cameraSelector!= null)
 			{
-				gs.CamsSetTarget(car.transform);
+				cameraSelector.CamsSetTarget(car.transform);
 			}
             
 			
