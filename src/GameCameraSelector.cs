@@ -22,14 +22,14 @@ public class GameCameraSelector : MonoBehaviour
     /// objects, which must already exist in the scene when this is called.
     /// </summary>
     public void CamsSetTarget(Transform t) {
-        this.cams_target = t;
-        this.cameras[0].target = t;
-        this.cameras[1].target = t;
-        this.cameras[2].target = t;
-        this.cameras[3].target = t;
-        this.cameras[4].target = GameObject.FindGameObjectWithTag("kamera_on_pivot_point").transform;
-        this.cameras[5].target = GameObject.FindGameObjectWithTag("kamera_arka_pivot_point").transform;
-        this.cameras[6].target = GameObject.FindGameObjectWithTag("kamera_outdoor_pivot_point").transform;
+        cams_target = t;
+        cameras[0].target = t;
+        cameras[1].target = t;
+        cameras[2].target = t;
+        cameras[3].target = t;
+        cameras[4].target = GameObject.FindGameObjectWithTag("kamera_on_pivot_point").transform;
+        cameras[5].target = GameObject.FindGameObjectWithTag("kamera_arka_pivot_point").transform;
+        cameras[6].target = GameObject.FindGameObjectWithTag("kamera_outdoor_pivot_point").transform;
         Debug.LogWarning("Grab Completed");
     }
     
