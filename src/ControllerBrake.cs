@@ -13,9 +13,9 @@ public class ControllerBrake : MonoBehaviour
         transform.GetComponent<UISprite>().alpha = pasive_alpha;
     }
 
-    void OnHover(bool isPressed)
+    void OnHover(bool isOver)
     {
-        if (isPressed)
+        if (isOver)
         {
             Debug.Log("I was pressed on!");
             transform.GetComponent<UISprite>().alpha = active_alpha;
