@@ -611,7 +611,7 @@ public class CloudManager : MonoBehaviour
           {
                Debug.Log(string.Format("Total keys changed: {0}.", _changedKeys.Length));
 
-               Debug.Log(string.Format("Pick a value from old and new and set the value to cloud for resolving conflict.", new object[0]));
+               Debug.Log(string.Format("Pick a value from old and new and set the value to cloud for resolving conflict."));
 
                string s = "";
                foreach (string key in _changedKeys)
