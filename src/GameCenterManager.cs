@@ -132,7 +132,7 @@ public class GameCenterManager : MonoBehaviour
 	public void GrantStorage()
 	{
     PartaGames.Android.PermissionGranterUnity.GrantPermission("android.permission.WRITE_EXTERNAL_STORAGE",
-        new System.Action<string, bool>(this.PermissionGrantedCallback));
+        PermissionGrantedCallback);
 	}
 
 
