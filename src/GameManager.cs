@@ -242,9 +242,9 @@ public class GameManager : MonoBehaviour {
 	public void activateInteriorCam () {
 		StaticManager.cameraIndex = 8 ;
 		StaticManager.cameraChanged = true;
-		foreach (GameObject label in allCameras) {
-			if (label.activeSelf) {
-				label.SetActive (false);
+		foreach (GameObject cam in allCameras) {
+			if (cam.activeSelf) {
+				cam.SetActive (false);
 			}
 		}
 		carController.transform.GetComponent<CarWindowsHelper>().interior_cam_active();
@@ -260,12 +260,12 @@ public class GameManager : MonoBehaviour {
 	public void deactivateInteriorCam () {
 		if (GameObject.Find ("button_camera_8") != null) {
 
-			GameObject g = GameObject.Find ("button_camera_8").transform.gameObject;
+			GameObject button = GameObject.Find ("button_camera_8");
 
-			g.transform.GetComponent<UIButton>().SetState(UIButtonColor.State.Disabled,true);
-			g.transform.GetComponent<UIButton>().enabled = false;
-			g.transform.GetComponent<BoxCollider>().enabled = false;
-			g.transform.gameObject.SetActive(false);
+			button.transform.GetComponent<UIButton>().SetState(UIButtonColor.State.Disabled,true);
+			button.transform.GetComponent<UIButton>().enabled = false;
+			button.transform.GetComponent<BoxCollider>().enabled = false;
+			button.SetActive(false);
 			Debug.Log("deactivated interior cam");
 
 			if (GameObject.Find ("button_free_rotate") != null) {
@@ -440,9 +440,9 @@ public class GameManager : MonoBehaviour {
         );
     }
 
-    private static void UnlockAchievement(string a)
+    private static void UnlockAchievement(string achievementGID)
     {
-        ReportProgressWithGlobalID(a);
+        ReportProgressWithGlobalID(achievementGID);
     }
 
     void _LevelSuccess(){
