@@ -107,9 +107,9 @@ public class GameServicesHelper : MonoBehaviour
 		});	
 	}
 
-	static void UnlockAchievement(string a){
+	static void UnlockAchievement(string achievementGID){
 
-		ReportProgressWithGlobalID (a);
+		ReportProgressWithGlobalID (achievementGID);
 	}
 	
 
