@@ -43,7 +43,7 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
                 }
             }
         } catch (UnityException e) {
-            UnityEngine.Debug.Log("exception :" + e.Message.ToString());
+            UnityEngine.Debug.Log("exception :" + e.Message);
         }
     }
     public void hide() {
@@ -74,7 +74,7 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
             this.online_container.SetActive(true);
             this.offline_container.SetActive(false);
             if (File.Exists(this.avatarFile())) {
-                UnityEngine.Debug.Log("GameCenterManagerUIHelper:avatar from local :" + this.avatarFile().ToString());
+                UnityEngine.Debug.Log("GameCenterManagerUIHelper:avatar from local :" + this.avatarFile());
                 this.LoadAvatarFromLocal(this.avatarFile());
             } else {
                 this.StartCoroutine(LoadImage());
@@ -97,7 +97,7 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
         this.LoadAvatarFromLocal(this.avatarFile());
     }
     IEnumerator LoadImageFromLocalWithWWW(string _textureURL) {
-        UnityEngine.Debug.Log("LoadImageFromLocalWithWWW:" + _textureURL.ToString());
+        UnityEngine.Debug.Log("LoadImageFromLocalWithWWW:" + _textureURL);
         WWW _www = new WWW(_textureURL);
         yield return _www;
         // The 512 x 512 size is only a starting size. LoadImageIntoTexture resizes the texture to
@@ -113,7 +113,7 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
         AvatarUITexture.enabled = false;
         AvatarUITexture.enabled = true;
         AvatarImage.material.SetTexture("_MainTex", Avatar);
-        AvatarImage.material.mainTexture = (Texture) Avatar;
+        AvatarImage.material.mainTexture = Avatar;
         // Needs an active object named GameServiceUI that has a UIPanel.
         GameObject.Find("GameServiceUI").GetComponent<UIPanel>().Refresh();
         this.avatarAnimation.enabled = true;
@@ -344,7 +344,7 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
     /// The toggle set that gets updated depends on whether the first-time ask page is active.
     /// </summary>
     public void UpdateStatuses() {
-        if (this.page_cloud_ask.transform.gameObject.active)
+        if (this.page_cloud_ask.active)
         {
             this.StatusFirstTimeButtonUpdate();
         } else {
@@ -356,11 +356,11 @@ public class GameCenterManagerUIHelper: MonoBehaviour {
         this.Invoke("_DelayedClosePage", 3);
     }
     void _DelayedClosePage() {
-        if (this.page_cloud_ask.transform.gameObject.active)
+        if (this.page_cloud_ask.active)
         {
             this.page_cloud_ask.SetActive(false);
         }
-        if (this.page_cloud_current.transform.gameObject.active)
+        if (this.page_cloud_current.active)
         {
             this.page_cloud_current.SetActive(false);
         }
