@@ -121,10 +121,8 @@ public static class LevelLoader
     {
     }
 
-    public static string getLevel(int _t, int _l)
+    public static string getLevel(int tid, int lid)
     {
-        int tid = _t;
-        int lid = _l;
         // Throws if InitLevels has not run or either index is out of range.
         return (levelsContainer.GameLevelObject[tid][lid]).ToString();
     }
@@ -432,14 +430,14 @@ public static class LevelLoader
     {
         // Props are parented while the root is inactive and the root is only enabled after
         // lightmaps are set.
-        GameObject array_of_levels = new GameObject();
-        array_of_levels.transform.position = new Vector3(0, 0, 0);
-        array_of_levels.name = "Scene_Contents";
-        array_of_levels.isStatic = true;
-        array_of_levels.SetActive(false);
+        GameObject sceneContents = new GameObject();
+        sceneContents.transform.position = new Vector3(0, 0, 0);
+        sceneContents.name = "Scene_Contents";
+        sceneContents.isStatic = true;
+        sceneContents.SetActive(false);
 
         // The level is read from the file at levelpath.
-        LevelItem cLevel = LevelItem.LoadFromText(System.IO.File.ReadAllText(levelpath).ToString());
+        LevelItem cLevel = LevelItem.LoadFromText(System.IO.File.ReadAllText(levelpath));
 
         int scount = cLevel.lightmapFar.Count;
         int ncount = cLevel.lightmapNear.Count;
@@ -454,7 +452,7 @@ public static class LevelLoader
         {
             GameObject go = (GameObject)GameObject.Instantiate(Resources.Load(g.name, typeof(GameObject)), new Vector3(g.p_x, g.p_y, g.p_z), Quaternion.identity);
             go.isStatic = true;
-            go.transform.parent = array_of_levels.transform;
+            go.transform.parent = sceneContents.transform;
             go.transform.position = new Vector3(g.p_x, g.p_y, g.p_z);
 
             go.transform.localRotation = Quaternion.Euler(g.r_x, g.r_y, g.r_z);
@@ -478,7 +476,7 @@ public static class LevelLoader
             if (go.transform.name.StartsWith("game_truck"))
             {
 
-                puttruck = go.transform.gameObject;
+                puttruck = go;
 
                 if (gmanager != null)
                 {
@@ -546,24 +544,23 @@ public static class LevelLoader
             LightmapSettings.lightProbes = Resources.Load("lms/" + cLevel.lightmapKey + "/LightProbes.asset", typeof(LightProbes)) as LightProbes;
         }
 
-        array_of_levels.SetActive(true);
+        sceneContents.SetActive(true);
 
 
     }
 
     public static void LevelLoad(int theme, int level)
     {
-        int lid = level;
         // Records the highest level count reached, e.g. loading level 4 raises game_max_level to 5
         // when it was lower.
         int mc = PlayerPrefs.GetInt("game_max_level", 0);
-        if ((lid + 1) > mc)
+        if ((level + 1) > mc)
         {
             mc = level + 1;
         }
         PlayerPrefs.SetInt("game_max_level", mc);
 
-        GameObject array_of_levels = new GameObject()
+        GameObject sceneContents = new GameObject()
         {
             transform =
             {
@@ -572,7 +569,7 @@ public static class LevelLoader
             name = "Scene_Contents",
             isStatic = true
         };
-        array_of_levels.SetActive(false);
+        sceneContents.SetActive(false);
     }
 
     public static void LevelLoad_old(string stheme, string slevel)
