@@ -49,10 +49,10 @@ public class LevelStuct
 
 	public void Save()
 	{
-		string sss = Application.dataPath + "/../LevelStruct.xml";
+		string savePath = Application.dataPath + "/../LevelStruct.xml";
 		var serializer = new XmlSerializer (typeof(LevelStuct));
 		// FileMode.Create truncates any existing file, so Save always replaces the whole file.
-		using (var stream = new FileStream (sss, FileMode.Create)) {
+		using (var stream = new FileStream (savePath, FileMode.Create)) {
 			serializer.Serialize (stream, this);
 		}
 	}
