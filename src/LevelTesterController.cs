@@ -98,8 +98,8 @@ public class LevelTesterController : MonoBehaviour {
 		if (download_task) {
 			if (!www.isDone){
 				// progress runs from 0 to 1, so 0.42 shows as 42.
-				float v4 = www.progress * 100;
-				label.text = " % " + v4.ToString();
+				float percent = www.progress * 100;
+				label.text = " % " + percent.ToString();
 			}else {
 				// The flag is cleared first so LevelLoad starts once, even after a failed
 				// download.
