@@ -7,17 +7,17 @@ public class LightManager : MonoBehaviour {
 	{
 
 		// Other themes, including the default 0, keep the light's scene intensity.
-		int a = PlayerPrefs.GetInt ("load_theme",0);
+		int theme = PlayerPrefs.GetInt ("load_theme",0);
 
-		if (a == 1) 
+		if (theme == 1) 
 		{
 			transform.GetComponent<Light>().intensity = 0.5f;
 		}
-		if (a == 2) 
+		if (theme == 2) 
 		{
 			transform.GetComponent<Light>().intensity = 0.52f;
 		}
-		if (a == 90) 
+		if (theme == 90) 
 		{
 			transform.GetComponent<Light>().intensity = 0.59f;
 		}

@@ -11,21 +11,21 @@ public class MainLockController : MonoBehaviour
 	/// <summary>
 	/// Only values 1 to 4 hide a padlock; any other value does nothing.
 	/// </summary>
-	public void unlock(int a)
+	public void unlock(int lockNumber)
 	{
-		if (a == 1)
+		if (lockNumber == 1)
 		{
 			lock_1.SetActive(false);
 		}
-		if (a == 2)
+		if (lockNumber == 2)
 		{
 			lock_2.SetActive(false);
 		}
-		if (a == 3)
+		if (lockNumber == 3)
 		{
 			lock_3.SetActive(false);
 		}
-		if (a == 4)
+		if (lockNumber == 4)
 		{
 			lock_4.SetActive(false);
 		}
