@@ -10,8 +10,8 @@ public class GameMusicManager : MonoBehaviour
     void Start()
     {
         // The int Range upper bound is exclusive, so any clip of the list can play.
-        int rr = UnityEngine.Random.Range(0, musics.Count);
-        audioso.clip = this.musics[rr];
+        int index = UnityEngine.Random.Range(0, musics.Count);
+        audioso.clip = this.musics[index];
         audioso.volume = SoundManager.getMusicVolume();
         audioso.Play();
     }

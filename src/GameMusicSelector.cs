@@ -12,8 +12,8 @@ public class GameMusicSelector : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int s = Random.Range (0, clips.Count);
-		transform.GetComponent<AudioSource>().clip = clips[s];
+		int index = Random.Range (0, clips.Count);
+		transform.GetComponent<AudioSource>().clip = clips[index];
 		transform.GetComponent<AudioSource>().Play();
 	}
 	
