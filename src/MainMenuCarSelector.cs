@@ -102,27 +102,27 @@ public class MainMenuCarSelector : GameBaseController
     }
 
     /// <summary>
-    /// With enableIfItsDisabled set, s is ignored and the button is only ever switched on, with
+    /// With enableIfItsDisabled set, status is ignored and the button is only ever switched on, with
     /// colours changed only if it was off. The first child must carry the UILabel.
     /// </summary>
-    void StatusChangeButtonGO(GameObject g, bool s, bool enableIfItsDisabled = false)
+    void StatusChangeButtonGO(GameObject g, bool status, bool enableIfItsDisabled = false)
     {
         if (enableIfItsDisabled)
         {
             if (!g.transform.GetComponent<UIButton>().enabled)
             {
                 g.transform.GetComponent<UIButton>().enabled = true;
-                UILabel l = g.transform.GetChild(0).transform.gameObject.GetComponent<UILabel>();
+                UILabel l = g.transform.GetChild(0).GetComponent<UILabel>();
                 l.color = enabledColor;
                 l.effectColor = enabledColor;
             }
         }
         else
         {
-            g.transform.GetComponent<UIButton>().enabled = s;
-            UILabel l = g.transform.GetChild(0).transform.gameObject.GetComponent<UILabel>();
-            l.color = (!s) ? Color.gray : enabledColor;
-            l.effectColor = (!s) ? Color.gray : enabledColor;
+            g.transform.GetComponent<UIButton>().enabled = status;
+            UILabel l = g.transform.GetChild(0).GetComponent<UILabel>();
+            l.color = (!status) ? Color.gray : enabledColor;
+            l.effectColor = (!status) ? Color.gray : enabledColor;
         }
     }
 
@@ -150,25 +150,25 @@ public class MainMenuCarSelector : GameBaseController
     public void SwitchCarCam() { }
 
     /// <summary>
-    /// a is an index into cars, except 90, which shows the entry at index 7. Any other value with
+    /// carId is an index into cars, except 90, which shows the entry at index 7. Any other value with
     /// no matching index hides every vehicle. The choice is saved on each call.
     /// </summary>
-    public void selectCar(int a)
+    public void selectCar(int carId)
     {
-        StaticManager.selected_car = a;
+        StaticManager.selected_car = carId;
 
-        PlayerPrefs.SetInt("selected_car", a);
-        int c = 0;
+        PlayerPrefs.SetInt("selected_car", carId);
+        int index = 0;
         foreach (GameObject g in cars)
         {
             if (StaticManager.selected_car == 90)
             {
-                if (c == 7)
+                if (index == 7)
                     g.SetActive(true);
                 else if (g.active)
                     g.SetActive(false);
             }
-            else if (c == StaticManager.selected_car)
+            else if (index == StaticManager.selected_car)
             {
                 g.SetActive(true);
             }
@@ -176,7 +176,7 @@ public class MainMenuCarSelector : GameBaseController
             {
                 g.SetActive(false);
             }
-            c++;
+            index++;
         }
         TextButtonStatues();
     }
@@ -229,40 +229,40 @@ public class MainMenuCarSelector : GameBaseController
         PlayerPrefs.SetInt("selected_car", int.Parse(g.transform.name));
     }
 
-    void hideall(string s)
+    void hideall(string carName)
     {
 
         // Exact string match against the name: only the matching vehicle stays shown, and a name
         // matching none hides all eight.
-        if (!s.Equals("0"))
+        if (!carName.Equals("0"))
             car_0.SetActive(false);
         else
             car_0.SetActive(true);
-        if (!s.Equals("1"))
+        if (!carName.Equals("1"))
             car_1.SetActive(false);
         else
             car_1.SetActive(true);
-        if (!s.Equals("2"))
+        if (!carName.Equals("2"))
             car_2.SetActive(false);
         else
             car_2.SetActive(true);
-        if (!s.Equals("3"))
+        if (!carName.Equals("3"))
             car_3.SetActive(false);
         else
             car_3.SetActive(true);
-        if (!s.Equals("4"))
+        if (!carName.Equals("4"))
             car_4.SetActive(false);
         else
             car_4.SetActive(true);
-        if (!s.Equals("5"))
+        if (!carName.Equals("5"))
             car_5.SetActive(false);
         else
             car_5.SetActive(true);
-        if (!s.Equals("6"))
+        if (!carName.Equals("6"))
             car_6.SetActive(false);
         else
             car_6.SetActive(true);
-        if (!s.Equals("90"))
+        if (!carName.Equals("90"))
             car_90.SetActive(false);
         else
             car_90.SetActive(true);
