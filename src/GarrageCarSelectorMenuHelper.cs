@@ -71,7 +71,7 @@ public class GarrageCarSelectorMenuHelper : GameBaseController {
 
 	public void HideAll()
 	{
-		garageContainers[last_garrage].transform.gameObject.SetActive(false);
+		garageContainers[last_garrage].SetActive(false);
 		this.transform.GetComponent<MainMenuController>().displayMainMenu();
 	}
 
@@ -79,7 +79,7 @@ public class GarrageCarSelectorMenuHelper : GameBaseController {
 	{
 		// The named method is used as the callback for the slide-out, so renaming return_main_menu
 		// breaks the return to the main menu.
-		LeftSideHide (garageContainers [last_garrage].transform.gameObject, "return_main_menu", -1);
+		LeftSideHide (garageContainers [last_garrage], "return_main_menu", -1);
 	}
 
 	void return_main_menu()
