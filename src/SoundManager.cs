@@ -76,16 +76,16 @@ public class SoundManager : MonoBehaviour {
 		
 		// The scene-name prefix picks which UI owns the sliders; in other scenes only SoundApply
 		// runs.
-		if (("" + Application.loadedLevelName).ToString ().StartsWith ("ana")) {
+		if (("" + Application.loadedLevelName).StartsWith ("ana")) {
 			
-			((Transform)t).transform.GetComponent<MainMenuController>().settings_sfx_vol_slider.value = vol_sfx / max_sfx_music;
-			((Transform)t).transform.GetComponent<MainMenuController>().settings_sound_vol_slider.value = vol_music / max_vol_music;
+			t.transform.GetComponent<MainMenuController>().settings_sfx_vol_slider.value = vol_sfx / max_sfx_music;
+			t.transform.GetComponent<MainMenuController>().settings_sound_vol_slider.value = vol_music / max_vol_music;
 		}
 		
 		
-		if (("" + Application.loadedLevelName).ToString ().StartsWith ("level")) {
-			((Transform)t).transform.GetComponent<GameUIManager>().settings_sfx_vol_slider.value = vol_sfx / max_sfx_music;
-			((Transform)t).transform.GetComponent<GameUIManager>().settings_sound_vol_slider.value = vol_music / max_vol_music;
+		if (("" + Application.loadedLevelName).StartsWith ("level")) {
+			t.transform.GetComponent<GameUIManager>().settings_sfx_vol_slider.value = vol_sfx / max_sfx_music;
+			t.transform.GetComponent<GameUIManager>().settings_sound_vol_slider.value = vol_music / max_vol_music;
 		}
 		
 		SoundApply();
@@ -140,22 +140,20 @@ public class SoundManager : MonoBehaviour {
 		// FindObjectsOfType returns only active sources. Each one is matched by its GameObject
 		// name, so renaming an object takes it out of volume updates.
 		foreach(AudioSource asrc in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[]) {
-			if(((GameObject) asrc.transform.gameObject).name.Equals("other_sounds")){
-				float vol = getSfxVolume();
-			
+			if(asrc.transform.gameObject.name.Equals("other_sounds")){
 				asrc.enabled = false;
 				// other_sounds uses a third of the effect volume.
 				asrc.volume = getFailSfx();
 				asrc.enabled = true;
 			}else
-			if(((GameObject) asrc.transform.gameObject).name.Equals("EngineStartSound") ||
-			   ((GameObject) asrc.transform.gameObject).name.Equals("CrashSound") ||
-			   ((GameObject) asrc.transform.gameObject).name.Equals("gear_sound") ||
-			   ((GameObject) asrc.transform.gameObject).name.Equals("brake_sound") ||
-			   ((GameObject) asrc.transform.gameObject).name.Equals("Main Camera6a") ||
-			   ((GameObject) asrc.transform.gameObject).name.Equals("Main Camera") ){
+			if(asrc.transform.gameObject.name.Equals("EngineStartSound") ||
+			   asrc.transform.gameObject.name.Equals("CrashSound") ||
+			   asrc.transform.gameObject.name.Equals("gear_sound") ||
+			   asrc.transform.gameObject.name.Equals("brake_sound") ||
+			   asrc.transform.gameObject.name.Equals("Main Camera6a") ||
+			   asrc.transform.gameObject.name.Equals("Main Camera") ){
 
-				if(((GameObject) asrc.transform.gameObject).name.Equals("SkidSound")){
+				if(asrc.transform.gameObject.name.Equals("SkidSound")){
 					asrc.mute = true;
 
 				}
@@ -163,7 +161,7 @@ public class SoundManager : MonoBehaviour {
 				
 				asrc.volume = getSfxVolume();
 
-				if(((GameObject) asrc.transform.gameObject).name.Equals("SkidSound")){
+				if(asrc.transform.gameObject.name.Equals("SkidSound")){
 					asrc.mute = false;
 					
 				}		
@@ -172,8 +170,8 @@ public class SoundManager : MonoBehaviour {
 			
 			// This check is separate from the effect branches, so music objects get their volume
 			// even if an effect name above matched.
-			if(((GameObject) asrc.transform.gameObject).name.Equals("MainMenuUI") ||
-			   ((GameObject) asrc.transform.gameObject).name.Equals("GameCamera")
+			if(asrc.transform.gameObject.name.Equals("MainMenuUI") ||
+			   asrc.transform.gameObject.name.Equals("GameCamera")
 			   ){
 
 				
