@@ -134,34 +134,34 @@ public static class StaticLevelUnlockTerms
 		if (current_theme == 0 && current_level >= theme_1_unlock_level_count_min && PlayerPrefs.GetInt("1_0", 0) == 0)
 		{
 			PlayerPrefs.SetInt("1_0", 1);
-			Debug.Log((object)"Unlocked theme 1");
+			Debug.Log("Unlocked theme 1");
 		}
 		if (current_theme == 1 && current_level >= theme_2_unlock_level_count_min && PlayerPrefs.GetInt("2_0", 0) == 0)
 		{
 			PlayerPrefs.SetInt("2_0", 1);
-			Debug.Log((object)"Unlocked theme 2");
+			Debug.Log("Unlocked theme 2");
 		}
 		if (current_theme == 2 && current_level >= theme_3_unlock_level_count_min && PlayerPrefs.GetInt("3_0", 0) == 0)
 		{
 			PlayerPrefs.SetInt("3_0", 1);
-			Debug.Log((object)"Unlocked theme 3");
+			Debug.Log("Unlocked theme 3");
 		}
 		if (current_theme == 3 && current_level >= theme_4_unlock_level_count_min && PlayerPrefs.GetInt("4_0", 0) == 0)
 		{
 			PlayerPrefs.SetInt("4_0", 1);
-			Debug.Log((object)"Unlocked theme 4");
+			Debug.Log("Unlocked theme 4");
 		}
 		if (current_theme == 4 && current_level >= theme_5_unlock_level_count_min && PlayerPrefs.GetInt("5_0", 0) == 0)
 		{
 			PlayerPrefs.SetInt("5_0", 1);
-			Debug.Log((object)"Unlocked theme 5");
+			Debug.Log("Unlocked theme 5");
 		}
 		// Theme 6 is the last one that can be unlocked; calls with current_theme 6 or higher
 		// change nothing.
 		if (current_theme == 5 && current_level >= theme_6_unlock_level_count_min && PlayerPrefs.GetInt("6_0", 0) == 0)
 		{
 			PlayerPrefs.SetInt("6_0", 1);
-			Debug.Log((object)"Unlocked theme 6");
+			Debug.Log("Unlocked theme 6");
 		}
 	}
 
