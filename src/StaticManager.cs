@@ -99,7 +99,7 @@ public static class StaticManager {
     /// log call.
     /// </summary>
     public static void setControl(string w) {
-        Debug.Log("setcontrol:"+ ((object)w).ToString());
+        Debug.Log("setcontrol:"+ w.ToString());
 
         if(w.Equals("left")) {
             PlayerPrefs.SetString("car_control", "left");
@@ -235,7 +235,7 @@ public static class StaticManager {
             // Localization.language is set only for the seven supported codes. Any other code
             // stores "en" and leaves Localization.language unchanged.
             string ls = getLanguage();
-            Debug.Log("detected lang : "+ ((object)ls).ToString());
+            Debug.Log("detected lang : "+ ls.ToString());
             if(ls == "tr" || ls == "en" || ls == "de" || ls == "it" || ls == "fr" || ls == "ru" || ls == "es") {
                 Localization.language = ls;
                 PlayerPrefs.SetString("lang", ls);
