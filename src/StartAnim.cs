@@ -18,21 +18,21 @@ public class StartAnim : MonoBehaviour {
 	bool anim_active = false;
     void Start()
     {
-        int num = PlayerPrefs.GetInt("load_level", 0);
-        num++;
+        int level = PlayerPrefs.GetInt("load_level", 0);
+        level++;
         // The PlayerPrefs value is overwritten. The scene name must hold an integer after its
         // first '_', or Parse throws. For example, "level_4" becomes 5.
-        num = int.Parse(Application.loadedLevelName.Split('_')[1]);
-        num++;
+        level = int.Parse(Application.loadedLevelName.Split('_')[1]);
+        level++;
         string levelText = "";
         // Pads to three digits: 7 becomes "007" and 42 becomes "042". Values from 100 up are left
         // unchanged.
-        if (num < 10)
-            levelText = "00" + num.ToString();
-        if (num > 9 && num < 100)
-            levelText = "0" + num.ToString();
-        if (num > 99)
-            levelText = num.ToString();
+        if (level < 10)
+            levelText = "00" + level.ToString();
+        if (level > 9 && level < 100)
+            levelText = "0" + level.ToString();
+        if (level > 99)
+            levelText = level.ToString();
 
         string levelWord = Localization.Get("key_level");
         gmanager.uiManager.level_label.transform.GetComponent<UILabel>().text = levelWord + " :" + levelText;
