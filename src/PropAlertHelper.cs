@@ -18,29 +18,29 @@ public class PropAlertHelper
 	/// Items are keyed by name: the first item with the same name is replaced in place, keeping its
 	/// index, and otherwise the item is appended.
 	/// </summary>
-	public void Add(PropItem level)
+	public void Add(PropItem item)
 	{
-		int a = 0;
-		foreach (PropItem i in Props)
+		int index = 0;
+		foreach (PropItem existing in Props)
 		{
-			if (i.name == level.name)
+			if (existing.name == item.name)
 			{
-				Props[a] = level;
+				Props[index] = item;
 				Debug.Log("replaced");
 				return;
 			}
-			a++;
+			index++;
 		}
-		Props.Add (level);
+		Props.Add (item);
 		
 	}
 
 	/// <summary>
 	/// No bounds check, so an index outside Props throws.
 	/// </summary>
-	public void Replace(int a,PropItem ll)
+	public void Replace(int index,PropItem item)
 	{
-		Props [a] = ll;
+		Props [index] = item;
 
 	}
 	
@@ -79,15 +79,15 @@ public class PropAlertHelper
 		Debug.Log (go + " secildi");
 		Dictionary<string, GameObject> d = new Dictionary<string, GameObject>();
 		
-		foreach(PropItem ll in Props)
+		foreach(PropItem item in Props)
 		{
-			if(ll.name.Equals(go.transform.name))
+			if(item.name.Equals(go.transform.name))
 			{
 				GameObject alertAnimation = Object.Instantiate(Resources.Load("AlertAnimation", typeof(GameObject))) as GameObject;
 				// The parent is set before localPosition, so px, py and pz are offsets from the
 				// prop.
 				alertAnimation.transform.parent = go.transform;
-				alertAnimation.transform.localPosition = new Vector3(ll.px, ll.py, ll.pz);
+				alertAnimation.transform.localPosition = new Vector3(item.px, item.py, item.pz);
 				alertAnimation.transform.name = "AlertAnimation";
 				d.Add ("bu",alertAnimation);
 				break;
