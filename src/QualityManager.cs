@@ -54,8 +54,8 @@ public class QualityManager : MonoBehaviour
         Renderer[] all_renderer = (Renderer[])FindObjectsOfType(typeof(Renderer));
 		if (all_renderer.Length > 0)
 		{
-			foreach (Renderer go in all_renderer)
-				go.receiveShadows = true;
+			foreach (Renderer r in all_renderer)
+				r.receiveShadows = true;
 		}
     }
 
@@ -65,8 +65,8 @@ public class QualityManager : MonoBehaviour
         Renderer[] all_renderer = (Renderer[])FindObjectsOfType(typeof(Renderer));
 		if (all_renderer.Length > 0)
 		{
-			foreach (Renderer go in all_renderer)
-				go.receiveShadows = false;
+			foreach (Renderer r in all_renderer)
+				r.receiveShadows = false;
 		}
     }
 
