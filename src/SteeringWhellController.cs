@@ -43,30 +43,30 @@ public class SteeringWhellController : MonoBehaviour
 		wheelAngle = 0f;
 		panel = NGUITools.FindInParents<UIPanel>(direksyon.gameObject);
 		cam = NGUITools.FindCameraForLayer(direksyon.gameObject.layer);
-		Vector3 vector = cam.GetComponent<Camera>().WorldToScreenPoint(direksyon.transform.position);
-		wheelCenter = new Vector2(vector.x, vector.y);
+		Vector3 screenCenter = cam.GetComponent<Camera>().WorldToScreenPoint(direksyon.transform.position);
+		wheelCenter = new Vector2(screenCenter.x, screenCenter.y);
 	}
 
 	private void Update()
 	{
-		VO_Pozisyon vO_Pozisyon = PosHesapla(direksyon.transform);
-		wheelPosition = vO_Pozisyon.area;
-		if (vO_Pozisyon != null)
+		VO_Pozisyon pozisyon = PosHesapla(direksyon.transform);
+		wheelPosition = pozisyon.area;
+		if (pozisyon != null)
 		{
-			Debug.DrawLine(vO_Pozisyon.pos_solUst, vO_Pozisyon.pos_sagUst, Color.red);
-			Debug.DrawLine(vO_Pozisyon.pos_solUst, vO_Pozisyon.pos_solAlt, Color.red);
-			Debug.DrawLine(vO_Pozisyon.pos_sagUst, vO_Pozisyon.pos_sagAlt, Color.red);
-			Debug.DrawLine(vO_Pozisyon.pos_solAlt, vO_Pozisyon.pos_sagAlt, Color.red);
+			Debug.DrawLine(pozisyon.pos_solUst, pozisyon.pos_sagUst, Color.red);
+			Debug.DrawLine(pozisyon.pos_solUst, pozisyon.pos_solAlt, Color.red);
+			Debug.DrawLine(pozisyon.pos_sagUst, pozisyon.pos_sagAlt, Color.red);
+			Debug.DrawLine(pozisyon.pos_solAlt, pozisyon.pos_sagAlt, Color.red);
 		}
 		print(wheelAngle);
 		if (wheelBeingHeld)
 		{
-			Vector2 vector = default(Vector2);
+			Vector2 touchPosition = Vector2.zero;
 			foreach (Touch touch in Input.touches)
 			{
 				if (touch.fingerId == touchId)
 				{
-					vector = touch.position;
+					touchPosition = touch.position;
 					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						wheelBeingHeld = false;
@@ -75,18 +75,18 @@ public class SteeringWhellController : MonoBehaviour
 			}
 			// Vector2.Angle is unsigned, 0 to 180, so which side of the centre the finger is on
 			// decides the turn direction below.
-			float num = Vector2.Angle(Vector2.up, vector - wheelCenter);
+			float touchAngle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
 			// Touches within 20 pixels of the centre are ignored, because there a small move
 			// swings the angle sharply.
-			if (Vector2.Distance(vector, wheelCenter) > 20f)
+			if (Vector2.Distance(touchPosition, wheelCenter) > 20f)
 			{
-				if (vector.x > wheelCenter.x)
+				if (touchPosition.x > wheelCenter.x)
 				{
-					wheelAngle -= num - wheelTempAngle;
+					wheelAngle -= touchAngle - wheelTempAngle;
 				}
 				else
 				{
-					wheelAngle += num - wheelTempAngle;
+					wheelAngle += touchAngle - wheelTempAngle;
 				}
 			}
 			// The angle is clamped to ±maximumAngle degrees; 500 allows more than a full turn each
@@ -95,25 +95,25 @@ public class SteeringWhellController : MonoBehaviour
 			{
 				wheelAngle = maximumAngle;
 			}
-			else if (wheelAngle < 0f - maximumAngle)
+			else if (wheelAngle < -maximumAngle)
 			{
-				wheelAngle = 0f - maximumAngle;
+				wheelAngle = -maximumAngle;
 			}
 			// Only the change since the last frame is applied, so grabbing the wheel off-centre
 			// does not make it jump.
-			wheelTempAngle = num;
+			wheelTempAngle = touchAngle;
 		}
 		else
 		{
-			foreach (Touch touch2 in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
 				// Only a fresh touch inside the wheel's screen rectangle grabs it. Its fingerId is
 				// kept so other fingers are ignored.
-				if (touch2.phase == TouchPhase.Began && wheelPosition.Contains(new Vector2(touch2.position.x, touch2.position.y)))
+				if (touch.phase == TouchPhase.Began && wheelPosition.Contains(new Vector2(touch.position.x, touch.position.y)))
 				{
 					wheelBeingHeld = true;
-					wheelTempAngle = Vector2.Angle(Vector2.up, touch2.position - wheelCenter);
-					touchId = touch2.fingerId;
+					wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
+					touchId = touch.fingerId;
 				}
 			}
 			if (!Mathf.Approximately(0f, wheelAngle))
@@ -121,19 +121,19 @@ public class SteeringWhellController : MonoBehaviour
 				// The wheel springs back at wheelFreeSpeed degrees per second, e.g. 200 × 0.016 s
 				// ≈ 3.2 degrees per frame. A step larger than the remaining angle snaps it to
 				// zero.
-				float num2 = wheelFreeSpeed * Time.deltaTime;
-				if (Mathf.Abs(num2) > Mathf.Abs(wheelAngle))
+				float step = wheelFreeSpeed * Time.deltaTime;
+				if (Mathf.Abs(step) > Mathf.Abs(wheelAngle))
 				{
 					wheelAngle = 0f;
 					return;
 				}
 				if (wheelAngle > 0f)
 				{
-					wheelAngle -= num2;
+					wheelAngle -= step;
 				}
 				else
 				{
-					wheelAngle += num2;
+					wheelAngle += step;
 				}
 			}
 		}
@@ -151,43 +151,43 @@ public class SteeringWhellController : MonoBehaviour
 	/// </summary>
 	private VO_Pozisyon PosHesapla(Transform tt)
 	{
-		UIAnchor component = tt.GetComponent<UIAnchor>();
-		float num = 0f;
-		float num2 = 0f;
-		switch (component.side)
+		UIAnchor anchor = tt.GetComponent<UIAnchor>();
+		float x = 0f;
+		float y = 0f;
+		switch (anchor.side)
 		{
 		case UIAnchor.Side.TopLeft:
-			num = (0f - panel.width) / 2f + panel.width * component.relativeOffset.x;
-			num2 = (0f - panel.height) / 2f - panel.height * component.relativeOffset.y;
-			num2 *= -1f;
+			x = -panel.width / 2f + panel.width * anchor.relativeOffset.x;
+			y = -panel.height / 2f - panel.height * anchor.relativeOffset.y;
+			y *= -1f;
 			break;
 		case UIAnchor.Side.TopRight:
-			num = (0f - panel.width) / 2f - panel.width * component.relativeOffset.x;
-			num *= -1f;
-			num2 = (0f - panel.height) / 2f - panel.height * component.relativeOffset.y;
-			num2 *= -1f;
+			x = -panel.width / 2f - panel.width * anchor.relativeOffset.x;
+			x *= -1f;
+			y = -panel.height / 2f - panel.height * anchor.relativeOffset.y;
+			y *= -1f;
 			break;
 		case UIAnchor.Side.BottomRight:
-			num = (0f - panel.width) / 2f - panel.width * component.relativeOffset.x;
-			num *= -1f;
-			num2 = (0f - panel.height) / 2f + panel.height * component.relativeOffset.y;
+			x = -panel.width / 2f - panel.width * anchor.relativeOffset.x;
+			x *= -1f;
+			y = -panel.height / 2f + panel.height * anchor.relativeOffset.y;
 			break;
 		case UIAnchor.Side.BottomLeft:
-			num = (0f - panel.width) / 2f + panel.width * component.relativeOffset.x;
-			num2 = (0f - panel.height) / 2f + panel.height * component.relativeOffset.y;
+			x = -panel.width / 2f + panel.width * anchor.relativeOffset.x;
+			y = -panel.height / 2f + panel.height * anchor.relativeOffset.y;
 			break;
 		}
 		float width = tt.GetComponent<UIWidget>().width;
 		float height = tt.GetComponent<UIWidget>().height;
-		VO_Pozisyon vO_Pozisyon = new VO_Pozisyon();
-		vO_Pozisyon.pos_sagUst = convert(new Vector3(width / 2f + num, height / 2f + num2, 0f));
-		vO_Pozisyon.pos_sagAlt = convert(new Vector3(width / 2f + num, (0f - height) / 2f + num2, 0f));
-		vO_Pozisyon.pos_solAlt = convert(new Vector3((0f - width) / 2f + num, (0f - height) / 2f + num2, 0f));
-		vO_Pozisyon.pos_solUst = convert(new Vector3((0f - width) / 2f + num, height / 2f + num2, 0f));
-		Vector3 vector = cam.GetComponent<Camera>().WorldToScreenPoint(vO_Pozisyon.pos_solAlt);
-		Vector3 vector2 = cam.GetComponent<Camera>().WorldToScreenPoint(vO_Pozisyon.pos_sagUst);
-		vO_Pozisyon.area = new Rect(vector.x, vector.y, Mathf.Abs(vector.x - vector2.x), Mathf.Abs(vector.y - vector2.y));
-		return vO_Pozisyon;
+		VO_Pozisyon pozisyon = new VO_Pozisyon();
+		pozisyon.pos_sagUst = convert(new Vector3(width / 2f + x, height / 2f + y, 0f));
+		pozisyon.pos_sagAlt = convert(new Vector3(width / 2f + x, -height / 2f + y, 0f));
+		pozisyon.pos_solAlt = convert(new Vector3(-width / 2f + x, -height / 2f + y, 0f));
+		pozisyon.pos_solUst = convert(new Vector3(-width / 2f + x, height / 2f + y, 0f));
+		Vector3 bottomLeft = cam.GetComponent<Camera>().WorldToScreenPoint(pozisyon.pos_solAlt);
+		Vector3 topRight = cam.GetComponent<Camera>().WorldToScreenPoint(pozisyon.pos_sagUst);
+		pozisyon.area = new Rect(bottomLeft.x, bottomLeft.y, Mathf.Abs(bottomLeft.x - topRight.x), Mathf.Abs(bottomLeft.y - topRight.y));
+		return pozisyon;
 	}
 
 	private Vector3 convert(Vector3 po)
