@@ -25,28 +25,28 @@ public class isikli_duba : MonoBehaviour
 	{
 		// start_type 0 blinks after time_seqs_first_activation. 1 waits for an object named with
 		// "truck" to enter. Other values never blink.
-		if (this.start_type == 0)
+		if (start_type == 0)
 		{
-			base.Invoke("startAnimation", this.time_seqs_first_activation);
+			Invoke("startAnimation", time_seqs_first_activation);
 		}
-		if (this.start_type == 1)
+		if (start_type == 1)
 		{
-			this.trigger_check = true;
+			trigger_check = true;
 		}
 	}
 
 	private void startAnimation()
 	{
-		this.seq_1();
+		seq_1();
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (this.trigger_check && other.transform.gameObject.name.ToString().Contains("truck") && !this.activated)
+		if (trigger_check && other.transform.gameObject.name.ToString().Contains("truck") && !activated)
 		{
 			// activated lets the trigger start the loop only once.
-			this.activated = true;
-			this.startAnimation();
+			activated = true;
+			startAnimation();
 		}
 	}
 
@@ -56,32 +56,32 @@ public class isikli_duba : MonoBehaviour
 	/// </summary>
 	private void seq_1()
 	{
-		this.value = 1f;
-		this.fl.enabled = false;
-		this.fl.brightness = 1f;
-		this.fl.enabled = true;
-		base.Invoke("seq_2", this.time_seq_wait);
-		this.fadeout = false;
+		value = 1f;
+		fl.enabled = false;
+		fl.brightness = 1f;
+		fl.enabled = true;
+		Invoke("seq_2", time_seq_wait);
+		fadeout = false;
 	}
 
 	private void seq_2()
 	{
-		this.fadeout = true;
-		base.Invoke("seq_1", this.time_seq_wait);
+		fadeout = true;
+		Invoke("seq_1", time_seq_wait);
 	}
 
 	private void Update()
 	{
-		if (this.fadeout)
+		if (fadeout)
 		{
 			// Exponential decay. With time_animation_total 1 at 60 fps, about 36% of the
 			// brightness remains after one second.
-			this.value = Mathf.Lerp(this.value, 0f, Time.deltaTime * this.time_animation_total);
-			this.fl.brightness = this.value;
+			value = Mathf.Lerp(value, 0f, Time.deltaTime * time_animation_total);
+			fl.brightness = value;
 		}
 		if (Input.GetKeyUp(KeyCode.C))
 		{
-			this.fl.brightness = 0.5f;
+			fl.brightness = 0.5f;
 		}
 	}
 }
