@@ -9,11 +9,11 @@ public class UnderConstLevelButton : MonoBehaviour
 
 	public void hidePanel()
 	{
-		this.panel.SetActive(false);
+		panel.SetActive(false);
 	}
 
 	public void showPanel()
 	{
-		this.panel.SetActive(true);
+		panel.SetActive(true);
 	}
 }
