@@ -10,21 +10,18 @@ public class UpdateDateNote : MonoBehaviour
 	private void Start()
 	{
 		// Runs Test once, two seconds after Start; nothing shows if update_note is false then.
-		base.Invoke("Test", 2f);
+		Invoke("Test", 2f);
 	}
 
 	private void Test()
 	{
 		if (StaticManager.update_note)
 		{
-			this.label.transform.gameObject.SetActive(true);
-			this.curtain.SetActive(true);
+			label.transform.gameObject.SetActive(true);
+			curtain.SetActive(true);
 			// Double quotes become spaces, so "x" turns into " x ".
-			string text = StaticManager.update_date.ToString().Replace('"', ' ');
-			this.label.text = Localization.Format("key_update_date", new object[]
-			{
-				text
-			});
+			string date = StaticManager.update_date.ToString().Replace('"', ' ');
+			label.text = Localization.Format("key_update_date", date);
 		}
 	}
 }
