@@ -17,12 +17,7 @@ public class Unlocker : MonoBehaviour
 		for (int i = 0; i < LevelLoader.getLevelCount(b); i++)
 		{
 			// Key is pack then level: pack 2, level 5 gives "2_5", set to 1.
-			PlayerPrefs.SetInt(string.Concat(new string[]
-			{
-				b.ToString(),
-				"_",
-				i.ToString()
-			}), 1);
+			PlayerPrefs.SetInt(b.ToString() + "_" + i.ToString(), 1);
 		}
 	}
 
