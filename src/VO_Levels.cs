@@ -22,12 +22,8 @@ public class VO_Levels
 	/// </summary>
 	public VO_Levels()
 	{
-		// dictionary2 through dictionary7 all refer to this same dictionary object; each pack is
-		// added to it.
-		Dictionary<int, List<string>> dictionary = new Dictionary<int, List<string>>();
-		Dictionary<int, List<string>> dictionary2 = dictionary;
+		Dictionary<int, List<string>> packs = new Dictionary<int, List<string>>();
 		// Pack 0 holds 121 levels, indices 0 to 120.
-		int key = 0;
 		List<string> list = new List<string>();
 		// Order matters: position in the list is the level index within the pack, so inserting or
 		// removing a line shifts every later level of the pack.
@@ -154,10 +150,8 @@ public class VO_Levels
 		list.Add("levels/0/120");
 		// Dictionary.Add throws ArgumentException on a repeated key, so each pack number below
 		// must be distinct.
-		dictionary2.Add(key, list);
-		Dictionary<int, List<string>> dictionary3 = dictionary;
+		packs.Add(0, list);
 		// Pack 1 holds 100 levels, indices 0 to 99.
-		int key2 = 1;
 		List<string> list2 = new List<string>();
 		list2.Add("levels/1/0");
 		list2.Add("levels/1/1");
@@ -261,10 +255,8 @@ public class VO_Levels
 		list2.Add("levels/1/99");
 		// To add a level, append it at the end of its pack with the next index, keeping list
 		// position and path index equal.
-		dictionary3.Add(key2, list2);
-		Dictionary<int, List<string>> dictionary4 = dictionary;
+		packs.Add(1, list2);
 		// Pack 2 holds 52 levels, indices 0 to 51.
-		int key3 = 2;
 		List<string> list3 = new List<string>();
 		list3.Add("levels/2/0");
 		list3.Add("levels/2/1");
@@ -318,10 +310,8 @@ public class VO_Levels
 		list3.Add("levels/2/49");
 		list3.Add("levels/2/50");
 		list3.Add("levels/2/51");
-		dictionary4.Add(key3, list3);
-		Dictionary<int, List<string>> dictionary5 = dictionary;
+		packs.Add(2, list3);
 		// Pack 3 holds 50 levels, indices 0 to 49.
-		int key4 = 3;
 		List<string> list4 = new List<string>();
 		list4.Add("levels/3/0");
 		list4.Add("levels/3/1");
@@ -373,10 +363,8 @@ public class VO_Levels
 		list4.Add("levels/3/47");
 		list4.Add("levels/3/48");
 		list4.Add("levels/3/49");
-		dictionary5.Add(key4, list4);
-		Dictionary<int, List<string>> dictionary6 = dictionary;
+		packs.Add(3, list4);
 		// Pack 4 holds 50 levels, indices 0 to 49, the same count as pack 3.
-		int key5 = 4;
 		List<string> list5 = new List<string>();
 		list5.Add("levels/4/0");
 		list5.Add("levels/4/1");
@@ -428,10 +416,8 @@ public class VO_Levels
 		list5.Add("levels/4/47");
 		list5.Add("levels/4/48");
 		list5.Add("levels/4/49");
-		dictionary6.Add(key5, list5);
-		Dictionary<int, List<string>> dictionary7 = dictionary;
+		packs.Add(4, list5);
 		// Pack 90 stands apart from packs 0 to 4; it holds 51 levels, indices 0 to 50.
-		int key6 = 90;
 		List<string> list6 = new List<string>();
 		list6.Add("levels/90/0");
 		list6.Add("levels/90/1");
@@ -484,8 +470,8 @@ public class VO_Levels
 		list6.Add("levels/90/48");
 		list6.Add("levels/90/49");
 		list6.Add("levels/90/50");
-		dictionary7.Add(key6, list6);
+		packs.Add(90, list6);
 		// The field stays null until all six packs have been added.
-		GameLevelObject = dictionary;
+		GameLevelObject = packs;
 	}
 }
