@@ -16,25 +16,25 @@ public class Obstacle : MonoBehaviour
 
 	private void Start()
 	{
-		this.matCol = base.GetComponent<Renderer>().material.color;
-		this.enablefade = true;
+		matCol = GetComponent<Renderer>().material.color;
+		enablefade = true;
 	}
 
 	private void Update()
 	{
 		if (Input.GetKeyUp(KeyCode.V))
 		{
-			this.enablefade = true;
+			enablefade = true;
 		}
-		if (this.enablefade && !this.isDone)
+		if (enablefade && !isDone)
 		{
 			// Alpha drops by 1/fadeSpeed per second, so the default 3 fades an opaque material out
 			// in 3 s. A fadeSpeed of 0 is treated as 1.
-			this.alfa = base.GetComponent<Renderer>().material.color.a - Time.deltaTime / (((float)this.fadeSpeed != 0f) ? ((float)this.fadeSpeed) : 1f);
-			this.newColor = new Color(this.matCol.r, this.matCol.g, this.matCol.b, this.alfa);
-			base.GetComponent<Renderer>().material.SetColor("_Color", this.newColor);
+			alfa = GetComponent<Renderer>().material.color.a - Time.deltaTime / (fadeSpeed != 0 ? fadeSpeed : 1f);
+			newColor = new Color(matCol.r, matCol.g, matCol.b, alfa);
+			GetComponent<Renderer>().material.SetColor("_Color", newColor);
 			// Fading stops once alpha reaches 0.
-			this.isDone = ((double)this.alfa <= 0.0);
+			isDone = alfa <= 0f;
 		}
 	}
 }
