@@ -14,39 +14,39 @@ public class MineController : MonoBehaviour
 	/// </summary>
 	private void seq_1()
 	{
-		this.panel.GetComponent<Renderer>().material.color = new Color(0f, 0f, 0f, 1f);
-		base.Invoke("seq_2", 1f);
+		panel.GetComponent<Renderer>().material.color = new Color(0f, 0f, 0f, 1f);
+		Invoke("seq_2", 1f);
 	}
 
 	private void seq_2()
 	{
-		this.panel.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
-		base.Invoke("seq_1", 1f);
+		panel.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f, 1f);
+		Invoke("seq_1", 1f);
 	}
 
 	private void Start()
 	{
-		this.seq_1();
+		seq_1();
 	}
 
 	private void OnCollisionEnter(Collision collision)
 	{
 		Debug.Log(collision.collider.transform.name);
 		// A mine explodes only once.
-		if (this.activate)
+		if (activate)
 		{
 			return;
 		}
 		// Fires on the car that hit it (named after its prefab, "game_truck..."), or on any
 		// collider whose name contains "Wheel".
-		if (collision.transform.name.ToString().StartsWith("game_truck") || collision.collider.transform.name.ToString().Contains("Wheel"))
+		if (collision.transform.name.StartsWith("game_truck") || collision.collider.transform.name.Contains("Wheel"))
 		{
-			this.activate = true;
+			activate = true;
 			Debug.Log("bom");
-			this.effect.SetActive(true);
+			effect.SetActive(true);
 			// A force of 300000 within radius 30, with upward modifier 30.
-			collision.transform.GetComponent<Rigidbody>().AddExplosionForce(300000f, base.transform.position, 30f, 30f);
-			collision.transform.gameObject.SendMessage("CompareCarFail", base.transform);
+			collision.transform.GetComponent<Rigidbody>().AddExplosionForce(300000f, transform.position, 30f, 30f);
+			collision.transform.gameObject.SendMessage("CompareCarFail", transform);
 		}
 	}
 }
