@@ -33,11 +33,11 @@ public class MainMenuLevelButton : MonoBehaviour
 		}
 		// Names follow "theme_level". A non-numeric part makes Int32.Parse throw before anything
 		// loads.
-		String[] array = transform.name.ToString().Split(new Char[] { '_' });
-		PlayerPrefs.SetInt("load_theme", Int32.Parse(array[0]));
-		PlayerPrefs.SetInt("load_level", Int32.Parse(array[1]));
-		int num = Int32.Parse(array[0]);
-		PlayerPrefs.SetInt("load_level_" + num.ToString(), Int32.Parse(array[1]));
+		String[] parts = transform.name.Split(new Char[] { '_' });
+		PlayerPrefs.SetInt("load_theme", Int32.Parse(parts[0]));
+		PlayerPrefs.SetInt("load_level", Int32.Parse(parts[1]));
+		int themeID = Int32.Parse(parts[0]);
+		PlayerPrefs.SetInt("load_level_" + themeID.ToString(), Int32.Parse(parts[1]));
 		menu.loader(true);
 		StaticManager.game_restarted = false;
 		StaticManager.enableAntiAlising();
@@ -48,12 +48,12 @@ public class MainMenuLevelButton : MonoBehaviour
 	{
 		if (!s)
 		{
-			base.GetComponent<UIButton>().enabled = false;
-			this.sprite.alpha = 0.5f;
+			GetComponent<UIButton>().enabled = false;
+			sprite.alpha = 0.5f;
 		}
 		else
 		{
-			this.sprite.alpha = 1f;
+			sprite.alpha = 1f;
 		}
 	}
 }
