@@ -16,20 +16,19 @@ public class MusicTipAlertController : MonoBehaviour
 		if (!PlayerPrefs.HasKey("music_change_alerted"))
 		{
 			PlayerPrefs.SetInt("music_change_alerted", 1);
-			this.show();
+			show();
 		}
 	}
 
 	public void hide()
 	{
-		this.container.SetActive(false);
+		container.SetActive(false);
 	}
 
 	public void show()
 	{
-		this.container.SetActive(true);
+		container.SetActive(true);
 		// Pipes become line breaks.
-		string str = Localization.Get("key_music_option_tip").ToString().Replace('|', '\n');
-		this.label.text = str;
+		label.text = Localization.Get("key_music_option_tip").Replace('|', '\n');
 	}
 }
