@@ -10,14 +10,14 @@ public class MainMenuSplash : MonoBehaviour
 		// splash.
 		if (!StaticManager.splash_animated)
 		{
-			this.t1.transform.gameObject.SetActive(true);
-			this.t1.GetComponent<TweenAlpha>().enabled = true;
+			t1.transform.gameObject.SetActive(true);
+			t1.GetComponent<TweenAlpha>().enabled = true;
 			StaticManager.splash_animated = true;
 		}
 		else
 		{
-			this.t1.transform.gameObject.SetActive(false);
-			base.transform.gameObject.SetActive(false);
+			t1.transform.gameObject.SetActive(false);
+			transform.gameObject.SetActive(false);
 		}
 	}
 

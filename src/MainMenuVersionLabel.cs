@@ -7,16 +7,16 @@ public class MainMenuVersionLabel : MonoBehaviour
 	private void Start()
 	{
 		// AdManager is looked up one second after Start.
-		base.Invoke("I_init", 1f);
+		Invoke("I_init", 1f);
 	}
 
 	private void I_init()
 	{
-		this.adc = GameObject.Find("AdManager").transform.GetComponent<AdNetworkController>();
-		if (this.adc != null)
+		adc = GameObject.Find("AdManager").transform.GetComponent<AdNetworkController>();
+		if (adc != null)
 		{
 			// Version 2 with code 7 shows as "V2.7".
-			base.transform.GetComponent<UILabel>().text = "V" + this.adc.version.ToString() + "." + this.adc.version_code.ToString();
+			transform.GetComponent<UILabel>().text = "V" + adc.version.ToString() + "." + adc.version_code.ToString();
 		}
 	}
 

@@ -11,12 +11,12 @@ public class MainMessageController : MonoBehaviour
 	{
 		// Pipes display as commas, so "a|b" shows as "a,b".
 		s = s.Replace("|", ",");
-		this.container.SetActive(true);
-		this.label.text = s;
+		container.SetActive(true);
+		label.text = s;
 	}
 
 	public void hide()
 	{
-		this.container.SetActive(false);
+		container.SetActive(false);
 	}
 }
