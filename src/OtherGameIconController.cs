@@ -13,14 +13,14 @@ public class OtherGameIconController : MonoBehaviour
 		// scene state.
 		if (StaticManager.other_app_VO.status)
 		{
-			base.StartCoroutine("DownloadAndShowOtherApps", StaticManager.other_app_VO.icon_url);
+			StartCoroutine("DownloadAndShowOtherApps", StaticManager.other_app_VO.icon_url);
 		}
 	}
 
 	public void openLink()
 	{
 		// The link opens 0.5 s after the press.
-		base.Invoke("I_openlink", 0.5f);
+		Invoke("I_openlink", 0.5f);
 	}
 
 	private void I_openlink()
@@ -37,14 +37,14 @@ public class OtherGameIconController : MonoBehaviour
 		Debug.Log("URL:" + _url.ToString());
 		WWW www = new WWW(_url);
 		yield return www;
-		this.mTex = www.texture;
+		mTex = www.texture;
 		// The button is activated and sized only after a texture arrives without an error.
-		if (www.error == null && this.mTex != null)
+		if (www.error == null && mTex != null)
 		{
-			this.IconButton.transform.gameObject.GetComponent<UITexture>().mainTexture = this.mTex;
-			this.IconButton.transform.gameObject.SetActive(true);
-			this.IconButton.GetComponent<UITexture>().width = StaticManager.other_app_VO.width;
-			this.IconButton.GetComponent<UITexture>().height = StaticManager.other_app_VO.height;
+			IconButton.transform.gameObject.GetComponent<UITexture>().mainTexture = mTex;
+			IconButton.transform.gameObject.SetActive(true);
+			IconButton.GetComponent<UITexture>().width = StaticManager.other_app_VO.width;
+			IconButton.GetComponent<UITexture>().height = StaticManager.other_app_VO.height;
 		}
 		// Disposed whether or not a texture loaded.
 		www.Dispose();
