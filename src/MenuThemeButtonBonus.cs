@@ -46,8 +46,8 @@ public class MenuThemeButtonBonus : MonoBehaviour
 	{
 		donbaba.SetActive(true);
 		mmc.loader(true);
-		base.Invoke("_Unlock", 2f);
-		base.Invoke("_doIT", 2f);
+		Invoke("_Unlock", 2f);
+		Invoke("_doIT", 2f);
 	}
 
 	public void _doIT()
@@ -103,7 +103,7 @@ public class MenuThemeButtonBonus : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("bonus_theme_tip_display"))
 		{
-			base.Invoke("tip_message", 0.5f);
+			Invoke("tip_message", 0.5f);
 		}
 		// Rating unlocks the theme. While it is still locked, the lock icon only appears once
 		// bonus_terms_shown is nonzero.
