@@ -31,11 +31,11 @@ public class MenuThemeButtonDetail : MonoBehaviour
 	private void OnEnable()
 	{
 		LevelLoader.InitLevels();
-		this.level_total = (float)LevelLoader.getLevelCount(this.themeId);
-		this.level_completed = (float)LevelLoader.getUnlockedLevelCount(this.themeId);
+		level_total = LevelLoader.getLevelCount(themeId);
+		level_completed = LevelLoader.getUnlockedLevelCount(themeId);
 		// Floored, so 7 of 19 completed gives 36. Assumes level_total is nonzero.
-		this.percentVal = Mathf.FloorToInt(this.level_completed / this.level_total * 100f);
-		this.totalLevelText.text = this.level_completed.ToString() + " / " + this.level_total.ToString();
+		percentVal = Mathf.FloorToInt(level_completed / level_total * 100f);
+		totalLevelText.text = level_completed.ToString() + " / " + level_total.ToString();
 		// A value of 1 under "<theme>_0" means the theme's first level is open, which counts as
 		// the theme being unlocked.
 		if (PlayerPrefs.GetInt(themeId.ToString() + "_0", 0) == 1)
@@ -60,37 +60,37 @@ public class MenuThemeButtonDetail : MonoBehaviour
 		// before. Each repair is saved, so it applies once.
 		if (locked)
 		{
-			if (this.themeId == 1 && PlayerPrefs.GetInt("0_49", 0) == 1 && PlayerPrefs.GetInt("1_0", 0) == 0)
+			if (themeId == 1 && PlayerPrefs.GetInt("0_49", 0) == 1 && PlayerPrefs.GetInt("1_0", 0) == 0)
 			{
 				PlayerPrefs.SetInt("1_0", 1);
 				Debug.Log("Tema 2 Unlocked Fixed !");
 				locked = false;
 			}
-			if (this.themeId == 2 && PlayerPrefs.GetInt("1_39", 0) == 1 && PlayerPrefs.GetInt("2_0", 0) == 0)
+			if (themeId == 2 && PlayerPrefs.GetInt("1_39", 0) == 1 && PlayerPrefs.GetInt("2_0", 0) == 0)
 			{
 				PlayerPrefs.SetInt("2_0", 1);
 				Debug.Log("Tema 3 Unlocked Fixed !");
 				locked = false;
 			}
-			if (this.themeId == 3 && PlayerPrefs.GetInt("2_39", 0) == 1 && PlayerPrefs.GetInt("3_0", 0) == 0)
+			if (themeId == 3 && PlayerPrefs.GetInt("2_39", 0) == 1 && PlayerPrefs.GetInt("3_0", 0) == 0)
 			{
 				PlayerPrefs.SetInt("3_0", 1);
 				Debug.Log("Tema 4 Unlocked Fixed !");
 				locked = false;
 			}
-			if (this.themeId == 4 && PlayerPrefs.GetInt("3_39", 0) == 1 && PlayerPrefs.GetInt("4_0", 0) == 0)
+			if (themeId == 4 && PlayerPrefs.GetInt("3_39", 0) == 1 && PlayerPrefs.GetInt("4_0", 0) == 0)
 			{
 				PlayerPrefs.SetInt("4_0", 1);
 				Debug.Log("Tema 5 Unlocked Fixed !");
 				locked = false;
 			}
-			if (this.themeId == 5 && PlayerPrefs.GetInt("4_39", 0) == 1 && PlayerPrefs.GetInt("5_0", 0) == 0)
+			if (themeId == 5 && PlayerPrefs.GetInt("4_39", 0) == 1 && PlayerPrefs.GetInt("5_0", 0) == 0)
 			{
 				PlayerPrefs.SetInt("5_0", 1);
 				Debug.Log("Tema 6 Unlocked Fixed !");
 				locked = false;
 			}
-			if (this.themeId == 6 && PlayerPrefs.GetInt("5_39", 0) == 1 && PlayerPrefs.GetInt("6_0", 0) == 0)
+			if (themeId == 6 && PlayerPrefs.GetInt("5_39", 0) == 1 && PlayerPrefs.GetInt("6_0", 0) == 0)
 			{
 				PlayerPrefs.SetInt("6_0", 1);
 				Debug.Log("Tema 7 Unlocked Fixed !");
@@ -105,7 +105,7 @@ public class MenuThemeButtonDetail : MonoBehaviour
 		}
 		else
 		{
-			mmc.showLevels(this.themeId);
+			mmc.showLevels(themeId);
 		}
 	}
 
