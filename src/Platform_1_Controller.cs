@@ -31,19 +31,19 @@ public class Platform_1_Controller : MonoBehaviour
 
 	private void Start()
 	{
-		this.ResetAnimation();
+		ResetAnimation();
 	}
 
 	private void StartAnimation()
 	{
 		// A new entry's loop replaces the one an earlier entry started.
-		base.CancelInvoke("seq_1");
-		base.CancelInvoke("seq_2");
-		Go.removeTween(this.tween_1);
-		Go.removeTween(this.tween_2);
-		this.ResetAnimation();
-		this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, this.panel.transform.localPosition.y, this.panel.transform.localPosition.z);
-		this.seq_1();
+		CancelInvoke("seq_1");
+		CancelInvoke("seq_2");
+		Go.removeTween(tween_1);
+		Go.removeTween(tween_2);
+		ResetAnimation();
+		panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, panel.transform.localPosition.y, panel.transform.localPosition.z);
+		seq_1();
 	}
 
 	/// <summary>
@@ -52,18 +52,18 @@ public class Platform_1_Controller : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		print(other.transform.gameObject.name);
-		if (other.transform.gameObject.name.StartsWith("game_truck") || other.transform.gameObject.name.ToString().Contains("shadow_patch") || other.transform.gameObject.name.ToString().Contains("car_collider") || other.transform.gameObject.tag == "Car")
+		if (other.transform.gameObject.name.StartsWith("game_truck") || other.transform.gameObject.name.Contains("shadow_patch") || other.transform.gameObject.name.Contains("car_collider") || other.transform.gameObject.tag == "Car")
 		{
-			if (!this.activated)
+			if (!activated)
 			{
-				this.activated = true;
-				this.ss.StartAnimation(this.time_seqs_first_activation, this.time_animation_total * 0.9f);
+				activated = true;
+				ss.StartAnimation(time_seqs_first_activation, time_animation_total * 0.9f);
 				// The car's own parent is saved before reparenting so that exit can restore it.
-				this.carparent = other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.parent;
-				other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.parent = this.panel.transform;
+				carparent = other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.parent;
+				other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.parent = panel.transform;
 				// Motion starts time_seqs_first_activation after entry. The sprite animation gets
 				// the same delay and 90% of the travel time, which is 1.8 s for the default 2 s.
-				base.Invoke("StartAnimation", this.time_seqs_first_activation);
+				Invoke("StartAnimation", time_seqs_first_activation);
 			}
 			return;
 		}
@@ -74,19 +74,19 @@ public class Platform_1_Controller : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		Go.removeTween(this.tween_1);
-		Go.removeTween(this.tween_2);
+		Go.removeTween(tween_1);
+		Go.removeTween(tween_2);
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
-		if (other.transform.gameObject.name.StartsWith("game_truck") || other.transform.gameObject.name.ToString().Contains("shadow_patch") || other.transform.gameObject.name.ToString().Contains("car_collider") || other.transform.gameObject.tag == "Car")
+		if (other.transform.gameObject.name.StartsWith("game_truck") || other.transform.gameObject.name.Contains("shadow_patch") || other.transform.gameObject.name.Contains("car_collider") || other.transform.gameObject.tag == "Car")
 		{
 			// Restores the saved parent and re-arms the trigger for the next entry.
-			if (this.activated)
+			if (activated)
 			{
-				other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.parent = this.carparent;
-				this.activated = false;
+				other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.parent = carparent;
+				activated = false;
 			}
 			return;
 		}
@@ -99,10 +99,10 @@ public class Platform_1_Controller : MonoBehaviour
 			Debug.DrawRay(contactPoint.point, contactPoint.normal, Color.white);
 			if (collision.collider.transform.name.StartsWith("Wheel"))
 			{
-				this.wheels++;
+				wheels++;
 			}
 		}
-		this.wheels = 0;
+		wheels = 0;
 	}
 
 	/// <summary>
@@ -112,28 +112,28 @@ public class Platform_1_Controller : MonoBehaviour
 	public void seq_2()
 	{
 		// Absolute local-position target: only z changes, x and y stay.
-		PositionTweenProperty property = new PositionTweenProperty(new Vector3(this.panel.transform.localPosition.x, this.panel.transform.localPosition.y, -1.71f), false, true);
+		PositionTweenProperty property = new PositionTweenProperty(new Vector3(panel.transform.localPosition.x, panel.transform.localPosition.y, -1.71f), false, true);
 		GoTweenConfig goTweenConfig = new GoTweenConfig();
 		goTweenConfig.addTweenProperty(property);
 		goTweenConfig.onComplete(delegate(AbstractGoTween f)
 		{
-			base.Invoke("seq_1", this.time_seq_wait);
+			Invoke("seq_1", time_seq_wait);
 		});
-		this.tween_1 = new GoTween(this.panel.transform, this.time_animation_total, goTweenConfig);
-		Go.addTween(this.tween_1);
+		tween_1 = new GoTween(panel.transform, time_animation_total, goTweenConfig);
+		Go.addTween(tween_1);
 	}
 
 	public void seq_1()
 	{
-		PositionTweenProperty property = new PositionTweenProperty(new Vector3(this.panel.transform.localPosition.x, this.panel.transform.localPosition.y, 1.41f), false, true);
+		PositionTweenProperty property = new PositionTweenProperty(new Vector3(panel.transform.localPosition.x, panel.transform.localPosition.y, 1.41f), false, true);
 		GoTweenConfig goTweenConfig = new GoTweenConfig();
 		goTweenConfig.addTweenProperty(property);
 		goTweenConfig.onComplete(delegate(AbstractGoTween f)
 		{
-			base.Invoke("seq_2", this.time_seq_wait);
+			Invoke("seq_2", time_seq_wait);
 		});
-		this.tween_2 = new GoTween(this.panel.transform, this.time_animation_total, goTweenConfig);
-		Go.addTween(this.tween_2);
+		tween_2 = new GoTween(panel.transform, time_animation_total, goTweenConfig);
+		Go.addTween(tween_2);
 	}
 
 	/// <summary>
@@ -141,7 +141,7 @@ public class Platform_1_Controller : MonoBehaviour
 	/// </summary>
 	public void ResetAnimation()
 	{
-		this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, this.panel.transform.localPosition.y, -1.71f);
+		panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, panel.transform.localPosition.y, -1.71f);
 	}
 
 	private void Update()
