@@ -31,7 +31,7 @@ public class Platform_2_Controller : MonoBehaviour
 
 	private void Start()
 	{
-		this.ResetAnimation();
+		ResetAnimation();
 	}
 
 	/// <summary>
@@ -39,8 +39,8 @@ public class Platform_2_Controller : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		Go.removeTween(this.tween_1);
-		Go.removeTween(this.tween_2);
+		Go.removeTween(tween_1);
+		Go.removeTween(tween_2);
 	}
 
 	/// <summary>
@@ -49,15 +49,15 @@ public class Platform_2_Controller : MonoBehaviour
 	private void StartAnimation()
 	{
 		Debug.Log("StartAnimation");
-		if (this.start_type == 0)
+		if (start_type == 0)
 		{
-			this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, -2.76f, this.panel.transform.localPosition.z);
-			this.seq_1();
+			panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, -2.76f, panel.transform.localPosition.z);
+			seq_1();
 		}
 		else
 		{
-			this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, 1.289f, this.panel.transform.localPosition.z);
-			this.seq_2();
+			panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, 1.289f, panel.transform.localPosition.z);
+			seq_2();
 		}
 	}
 
@@ -67,33 +67,33 @@ public class Platform_2_Controller : MonoBehaviour
 	/// </summary>
 	public void seq_2()
 	{
-		PositionTweenProperty property = new PositionTweenProperty(new Vector3(this.panel.transform.localPosition.x, -2.76f, this.panel.transform.localPosition.z), false, true);
+		PositionTweenProperty property = new PositionTweenProperty(new Vector3(panel.transform.localPosition.x, -2.76f, panel.transform.localPosition.z), false, true);
 		GoTweenConfig goTweenConfig = new GoTweenConfig();
 		goTweenConfig.addTweenProperty(property);
 		goTweenConfig.onComplete(delegate(AbstractGoTween f)
 		{
-			base.Invoke("seq_1", this.time_seq_wait);
+			Invoke("seq_1", time_seq_wait);
 		});
-		this.tween_2 = new GoTween(this.panel.transform, this.time_animation_total, goTweenConfig);
-		Go.addTween(this.tween_2);
+		tween_2 = new GoTween(panel.transform, time_animation_total, goTweenConfig);
+		Go.addTween(tween_2);
 	}
 
 	public void seq_1()
 	{
-		PositionTweenProperty property = new PositionTweenProperty(new Vector3(this.panel.transform.localPosition.x, 1.289f, this.panel.transform.localPosition.z), false, true);
+		PositionTweenProperty property = new PositionTweenProperty(new Vector3(panel.transform.localPosition.x, 1.289f, panel.transform.localPosition.z), false, true);
 		GoTweenConfig goTweenConfig = new GoTweenConfig();
 		goTweenConfig.addTweenProperty(property);
 		goTweenConfig.onComplete(delegate(AbstractGoTween f)
 		{
-			base.Invoke("seq_2", this.time_seq_wait);
+			Invoke("seq_2", time_seq_wait);
 		});
-		this.tween_1 = new GoTween(this.panel.transform, this.time_animation_total, goTweenConfig);
-		Go.addTween(this.tween_1);
+		tween_1 = new GoTween(panel.transform, time_animation_total, goTweenConfig);
+		Go.addTween(tween_1);
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
-		if (other.transform.gameObject.name.ToString().Contains("truck") && this.activated)
+		if (other.transform.gameObject.name.Contains("truck") && activated)
 		{
 		}
 	}
@@ -106,13 +106,13 @@ public class Platform_2_Controller : MonoBehaviour
 	{
 		Debug.Log("trigger enter layer " + other.transform.gameObject.layer.ToString());
 		Debug.Log("trigger enter name " + other.transform.gameObject.name.ToString());
-		if (!this.activated)
+		if (!activated)
 		{
-			if (other.transform.gameObject.name.ToString().Contains("truck") || other.transform.gameObject.name.ToString().Contains("shadow_patch") || other.transform.gameObject.tag == "Car")
+			if (other.transform.gameObject.name.Contains("truck") || other.transform.gameObject.name.Contains("shadow_patch") || other.transform.gameObject.tag == "Car")
 			{
-				this.activated = true;
+				activated = true;
 				// The delay defaults to 3 s.
-				base.Invoke("StartAnimation", this.time_seqs_first_activation);
+				Invoke("StartAnimation", time_seqs_first_activation);
 			}
 			return;
 		}
@@ -124,13 +124,13 @@ public class Platform_2_Controller : MonoBehaviour
 	/// </summary>
 	public void ResetAnimation()
 	{
-		if (this.start_type == 0)
+		if (start_type == 0)
 		{
-			this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, -2.76f, this.panel.transform.localPosition.z);
+			panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, -2.76f, panel.transform.localPosition.z);
 		}
 		else
 		{
-			this.panel.transform.localPosition = new Vector3(this.panel.transform.localPosition.x, 1.289f, this.panel.transform.localPosition.z);
+			panel.transform.localPosition = new Vector3(panel.transform.localPosition.x, 1.289f, panel.transform.localPosition.z);
 		}
 	}
 
