@@ -51,7 +51,7 @@ public class Platform_3_Controller : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        UnityEngine.Debug.Log("trigger enter " + ((Component)other.transform).gameObject.layer.ToString());
+        Debug.Log("trigger enter " + other.transform.gameObject.layer.ToString());
 
 		// Only the first entry schedules the animation; later entries are ignored until
 		// ResetAnimation runs.
@@ -65,7 +65,7 @@ public class Platform_3_Controller : MonoBehaviour
     private void StartAnimation()
     {
                 
-        UnityEngine.Debug.Log("StartAnimation");
+        Debug.Log("StartAnimation");
         // Snaps the panel to its start height first, so the tween always runs the full distance
         // even if it was mid-move.
         if(start_type == 0)
