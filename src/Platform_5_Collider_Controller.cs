@@ -12,7 +12,7 @@ public class Platform_5_Collider_Controller : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // The shared activated flag makes this fire once per platform.
-        if (!pc.activated && ((Component)other.transform).gameObject.tag == "Car")
+        if (!pc.activated && other.transform.gameObject.tag == "Car")
         {
             pc.activated = true;
             pc.tick();
