@@ -78,7 +78,7 @@ public class Platform_4_Controller : MonoBehaviour
             // Matches by name prefix, name substring or the "Car" tag; every match must carry a
             // ColliderPatch or the next line throws.
             if(other.transform.gameObject.name.StartsWith("game_truck")
-            || other.transform.gameObject.name.ToString().Contains("shadow_patch")
+            || other.transform.gameObject.name.Contains("shadow_patch")
             || other.transform.gameObject.tag == "Car")
             {
                 otherGO = other.transform.gameObject.GetComponent<ColliderPatch>().carController.transform.gameObject;
