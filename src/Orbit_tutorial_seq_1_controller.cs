@@ -45,7 +45,7 @@ public class Orbit_tutorial_seq_1_controller : MonoBehaviour
     public void _nextSeq() {
         GameObject orbit_target = GameObject.FindGameObjectWithTag("orbitcam");
         if (orbit_target != null) {
-            bl = (orbit_target.transform).GetComponent<bl_CameraOrbit>();
+            bl = orbit_target.transform.GetComponent<bl_CameraOrbit>();
         }
         seq++;
         slabel.text = "2/2";
