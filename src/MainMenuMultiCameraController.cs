@@ -36,20 +36,20 @@ public class MainMenuMultiCameraController : MonoBehaviour
 
 	public void setPos(int a)
 	{
-		this.calculate = true;
-		this.pos_index = a;
+		calculate = true;
+		pos_index = a;
 	}
 
 	public void activate()
 	{
 		Debug.Log("mm cam control activated");
-		this.status = true;
+		status = true;
 	}
 
 	public void deactivate()
 	{
 		Debug.Log("mm cam control deactivated");
-		this.status = false;
+		status = false;
 	}
 
 	/// <summary>
@@ -57,22 +57,22 @@ public class MainMenuMultiCameraController : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		if (this.status)
+		if (status)
 		{
 			if (Input.GetKeyUp(KeyCode.Q))
 			{
 				// Q steps to the next position and wraps to 0 after the last.
-				this.pos_index++;
-				if (this.pos_index >= this.pos.Count)
+				pos_index++;
+				if (pos_index >= pos.Count)
 				{
-					this.pos_index = 0;
+					pos_index = 0;
 				}
-				this.setPos(this.pos_index);
+				setPos(pos_index);
 			}
 			// Eases toward the position. At 60 fps, 3 * deltaTime closes about 5% of the gap per
 			// frame.
-			this.cam.transform.position = Vector3.Lerp(this.cam.transform.position, this.pos[this.pos_index].transform.position, Time.deltaTime * 3f);
-			this.cam.transform.LookAt(this.targets[this.pos_index].transform.position);
+			cam.transform.position = Vector3.Lerp(cam.transform.position, pos[pos_index].transform.position, Time.deltaTime * 3f);
+			cam.transform.LookAt(targets[pos_index].transform.position);
 		}
 	}
 }
