@@ -33,7 +33,7 @@ public class MainMenuLevelButton : MonoBehaviour
 		}
 		// Names follow "theme_level". A non-numeric part makes Int32.Parse throw before anything
 		// loads.
-		String[] parts = transform.name.Split(new Char[] { '_' });
+		String[] parts = transform.name.Split('_');
 		PlayerPrefs.SetInt("load_theme", Int32.Parse(parts[0]));
 		PlayerPrefs.SetInt("load_level", Int32.Parse(parts[1]));
 		int themeID = Int32.Parse(parts[0]);
