@@ -2,7 +2,7 @@ using UnityEngine;
 using VoxelBusters.Utility;
 
 /// <summary>
-/// Test helper: pressing T or Y reports random progress for two theme achievements.
+/// Test helper: pressing T or Y reports full progress for two theme achievements.
 /// </summary>
 public class AchievementTester : MonoBehaviour
 {
